@@ -1,0 +1,4 @@
+/// <summary>
+/// Success callback with no arguments.
+/// </summary>
+public delegate void FreeContinueSucessEventHandler();

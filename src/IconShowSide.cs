@@ -1,0 +1,8 @@
+/// <summary>
+/// Left is 0, the default side.
+/// </summary>
+public enum IconShowSide
+{
+    Left,
+    Right,
+}

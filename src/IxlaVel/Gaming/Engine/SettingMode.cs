@@ -1,0 +1,12 @@
+namespace IxlaVel.Gaming.Engine
+{
+    public enum SettingMode
+    {
+        /// <summary>
+        /// Addition is 0, the default for unset fields.
+        /// </summary>
+        Addition,
+        Subtraction
+    }
+    
+}

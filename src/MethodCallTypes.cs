@@ -1,0 +1,10 @@
+/// <summary>
+/// Notification is 0, the default value.
+/// </summary>
+public enum MethodCallTypes
+{
+    Notification,
+    OnlyOnSelf,
+    SelfAndChildern,
+    Selected,
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// A callback with no arguments and no result.
+/// </summary>
+public delegate void SimpleDelegate();

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TBBarBannerAdsSetting {
+    public GameObject BarGrp;
+    public Vector2 BarPos;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class UpdateScoreCommand : ICommandExecute, ICommandSequenceExecute {
+
+	public Node node;
+
+	public void Execute () {
+		Singleton<GPLogic>.Me.AddInScore (node.score);
+		// Releasing here frees the queue so the next command runs at once.
+		ReleaseResources ();
+	}
+
+	public void ReleaseResources () {
+		CommandManager.ReleaseCommand (this);
+	}
+
+}
