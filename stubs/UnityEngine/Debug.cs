@@ -1,0 +1,52 @@
+// Stand-in for Unity's engine: Debug, one line each to the host's log; errors and exceptions are kept in Host.Errors.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum LogType
+    {
+        Error = 0,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Write(Text(message));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Write("Warning: " + Text(message));
+        }
+
+        public static void LogError(object message)
+        {
+            string text = Text(message);
+            Host.Errors.Add(text);
+            Write("Error: " + text);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Host.Errors.Add(exception.ToString());
+            Write("Exception: " + exception.GetType().Name + ": " + exception.Message);
+        }
+
+        static string Text(object message)
+        {
+            return message == null ? "Null" : message.ToString();
+        }
+
+        internal static void Write(string line)
+        {
+            TextWriter log = Host.Log;
+            if (log != null)
+                log.WriteLine(line);
+        }
+    }
+}
