@@ -752,7 +752,7 @@ public class ButtonEventArgs
     {
     }
 
-    public ButtonEventArgs(Component sender, string data, GameObject container)
+    public ButtonEventArgs(Component sender = null, string data = "", GameObject container = null)
     {
         this.Sender = sender;
         this.Data = data;

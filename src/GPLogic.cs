@@ -269,7 +269,7 @@ public class GPLogic : Singleton<GPLogic> {
 
         Singleton<GUtility>.Me.GameMode = (GameModes)modeID;
 
-        RePlayGame(args);
+        RePlayGame(new ButtonEventArgs(args.Sender, modeID.ToString(), args.Container));
     }
 
     public void RePlayGame(ButtonEventArgs args) {
@@ -1699,6 +1699,7 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private void FreeCashSucessEListner(string currency, long amount) {
+        Singleton<GUtility>.Me.AddInCoin((int)amount);
     }
 
     private void InAppSucessfullEListner(string inAppID) {

@@ -10,6 +10,6 @@ public class TutorialStep {
 	/// </summary>
 	public float HideMessageAfter;
 	public double CharSize;
-	public TutorialStepTypes StepType = TutorialStepTypes.Position;
+	public TutorialStepTypes StepType = TutorialStepTypes.NormalTap;
 
 }
