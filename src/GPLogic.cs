@@ -1531,6 +1531,7 @@ public class GPLogic : Singleton<GPLogic> {
         }
 
         Singleton<OneShotSFXManager>.Me.Play(NodeRemoveClip, false);
+        CommandManager.FireCommand(new RemoveNodesParticlesCommand() { cells = emptyCells });
 
         CommandManager.FireCommand(new MoveUpperNodeToEmptySpace() { emptySpaceNode = emptyCells });
         CommandManager.FireCommand(new CreateNewNodeForEmptySpaceCommand());

@@ -46,13 +46,13 @@ namespace Prime31
 
         public static void resetAskForReview()
         {
-            Host.Log?.WriteLine("Android: review prompt history cleared");
+            Host.Log?.WriteLine("[Device] review prompt history cleared");
         }
 
         public static void shareWithNativeShareIntent(string text, string subject, string chooserTitle)
         {
             LastShared = text;
-            Host.Log?.WriteLine("Android share sheet \"" + chooserTitle + "\": " + subject + " " + text);
+            Host.Log?.WriteLine("[Device] share sheet \"" + chooserTitle + "\": " + subject + " " + text);
         }
 
         public static void showAlert(string title, string message, string positiveButton)
@@ -67,7 +67,7 @@ namespace Prime31
 
         public static void setAlertDialogTheme(int theme)
         {
-            Host.Log?.WriteLine("Android: alert dialog theme " + theme);
+            Host.Log?.WriteLine("[Device] alert dialog theme " + theme);
         }
 
         public static void askForReviewSetButtonTitles(string remindMeLaterButton, string dontAskButton, string rateItButton)
@@ -84,19 +84,19 @@ namespace Prime31
         public static void showProgressDialog(string title, string message)
         {
             IsProgressShown = true;
-            Host.Log?.WriteLine("Android progress dialog: " + title + " " + message);
+            Host.Log?.WriteLine("[Device] progress dialog: " + title + " " + message);
         }
 
         public static void hideProgressDialog()
         {
             IsProgressShown = false;
-            Host.Log?.WriteLine("Android progress dialog hidden");
+            Host.Log?.WriteLine("[Device] progress dialog hidden");
         }
 
         static void Show(bool isReview, string title, string message, string[] buttons)
         {
             OpenDialog = new Dialog { IsReview = isReview, Title = title, Message = message, Buttons = buttons };
-            Host.Log?.WriteLine((isReview ? "Android review prompt: " : "Android alert: ") + title + "\n" + message + "\n[" + string.Join("] [", buttons) + "]");
+            Host.Log?.WriteLine((isReview ? "[Device] review prompt: " : "[Device] alert: ") + title + "\n" + message + "\n[" + string.Join("] [", buttons) + "]");
         }
     }
 }

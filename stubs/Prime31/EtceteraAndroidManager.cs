@@ -36,7 +36,7 @@ namespace Prime31
         public static void askForReviewWillOpenMarket()
         {
             EtceteraAndroid.OpenDialog = null;
-            Host.Log?.WriteLine("Android: opens the " + (EtceteraAndroid.IsReviewOnAmazon ? "Amazon Appstore" : "Google Play") + " page to rate the game");
+            Host.Log?.WriteLine("[Device] opens the " + (EtceteraAndroid.IsReviewOnAmazon ? "Amazon Appstore" : "Google Play") + " page to rate the game");
             if (askForReviewWillOpenMarketEvent != null) askForReviewWillOpenMarketEvent();
         }
 

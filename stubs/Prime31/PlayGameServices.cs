@@ -20,7 +20,7 @@ namespace Prime31
         public static void authenticate()
         {
             signedIn = true;
-            Host.Log?.WriteLine("Google Play Games: the local player is signed in");
+            Host.Log?.WriteLine("[Google Play Games] the local player is signed in");
         }
 
         public static void submitScore(string leaderboardId, long score, string scoreTag)
@@ -46,7 +46,7 @@ namespace Prime31
         // Without a signed-in player nothing reaches the service.
         static void Tell(string what)
         {
-            Host.Log?.WriteLine("Google Play Games: " + (signedIn ? "" : "not signed in, dropped: ") + what);
+            Host.Log?.WriteLine("[Google Play Games] " + (signedIn ? "" : "not signed in, dropped: ") + what);
         }
     }
 }
