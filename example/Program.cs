@@ -82,12 +82,12 @@ public static class Program
     }
 
     /// <summary>
-    /// Frames until the command queue is empty, at least a second.
+    /// Frames until the command queue is empty and no menu is in transition, at least a second.
     /// </summary>
     public static void Settle()
     {
         Host.RunSeconds(1f);
-        for (int i = 0; i < 600 && CommandManager.currentActive.Count > 0; i++)
+        for (int i = 0; i < 600 && (CommandManager.currentActive.Count > 0 || GameEngine.CurrentLayer == Menus.Wait); i++)
             Host.Frame();
     }
 
