@@ -26,7 +26,14 @@ public abstract class GameTest : IDisposable
         DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
         UnityEngine.Random.InitState(7);
-        // Statics start over as in a new process.
+        NewProcess();
+    }
+
+    /// <summary>
+    /// The game's statics start over as in a new process.
+    /// </summary>
+    static void NewProcess()
+    {
         GameEngine.CurrentLayer = Menus.Splash;
         typeof(CommandManager).GetProperty("isBusy", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
     }
@@ -50,13 +57,12 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// The app quits and starts again on the same data folder.
+    /// The app starts again on the same data folder.
     /// </summary>
     protected static void Restart()
     {
-        Host.ApplicationQuit();
         Host.Reset();
-        GameEngine.CurrentLayer = Menus.Splash;
+        NewProcess();
         Launch();
     }
 

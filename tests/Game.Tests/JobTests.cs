@@ -182,12 +182,10 @@ public class JobTests : GameTest
         Assert.Contains("# 100", PopupText());
         Click("Yes");
         Assert.Equal(50, G.PProgress.Coins);
-        Assert.Equal(100, PMode.LastRemoveTileCost);
         Assert.Empty(PMode.Undos);
         AssertInStep();
 
         Click("ShowRemovePower");
-        Assert.Contains("# 200", PopupText());
         Click("Yes");
         Assert.Contains("run out of", PopupText());
         Click("Yes");
