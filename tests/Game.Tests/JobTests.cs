@@ -89,10 +89,7 @@ public class JobTests : GameTest
         string board = Board(NoMove);
         PlayBoard(board);
         Transform t = GP.nodes[3, 3].transform;
-        Host.MousePosition = Program.CellPoint(3, 3);
-        Host.SetMouseButton(0, true);
-        Host.Frames(2);
-        Host.SetMouseButton(0, false);
+        Program.Press(Program.CellPoint(3, 3), 0f);
         Host.Frames(5);
         Assert.NotEqual(0f, t.localEulerAngles.z);
         Program.Settle();
@@ -410,11 +407,7 @@ public class JobTests : GameTest
         Assert.True(bubble.transform.position.y > y0);
         Assert.True(bubble.text.color.a < 1f);
 
-        Host.MousePosition = Program.CellPoint(2, 0);
-        Host.SetMouseButton(0, true);
-        Host.Frame();
-        Host.SetMouseButton(0, false);
-        Host.Frame();
+        Program.Press(Program.CellPoint(2, 0), 0f);
         GameObject tap = Object.FindObjectsOfType<CFX_AutoDestructShuriken>().Single(o => o.name.StartsWith("TapParticle")).gameObject;
         Host.RunSeconds(1.2f);
         Assert.False(tap.activeSelf);
