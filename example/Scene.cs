@@ -63,7 +63,6 @@ public class GameScene
         // The popup window, its four buttons and the place of each location.
         PopupManager pm = Obj(root, "PopupManager", Vector3.zero).AddComponent<PopupManager>();
         pm.Window = SpriteObj(root, "PopupWindow", new Vector3(0, -1.5f, -5), Vector3.one);
-        pm.Background = SpriteObj(pm.Window.transform, "Background", Vector3.zero, new Vector3(8, 5, 1)).GetComponent<SpriteRenderer>();
         pm.TitleTM = Text(pm.Window.transform, "Title", new Vector3(0, 1.8f, -0.1f), string.Empty);
         pm.MessageTM = Text(pm.Window.transform, "Message", new Vector3(0, 0.5f, -0.1f), string.Empty);
         pm.YesBtn = Btn(pm.Window.transform, "Yes", Menus.Popup, new Vector3(-2, -2.6f, -0.1f), "PopupButtonClick", "yes", pm).gameObject;

@@ -7,7 +7,7 @@ public class KeyboardInst : MonoBehaviour {
 
 	public TextMesh ValueTM;
 
-	public string Value { get; private set; } = string.Empty;
+	public string Value;
 
 	public event SimpleDelegate KeyboardClose;
 

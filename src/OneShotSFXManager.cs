@@ -10,18 +10,12 @@ public class OneShotSFXManager : Singleton<OneShotSFXManager> {
 	}
 
 	/// <summary>
-	/// Plays only while sound effects are on. A looping clip takes the source; others play over it.
+	/// Plays only while sound effects are on, over whatever else plays.
 	/// </summary>
 	public void Play (AudioClip clip, bool isLoop) {
 		if (clip == null || !GUtility.Me.PProgress.IsSFX) return;
 
-		if (isLoop) {
-			source.clip = clip;
-			source.loop = true;
-			source.Play ();
-		} else {
-			source.PlayOneShot (clip);
-		}
+		source.PlayOneShot (clip);
 	}
 
 }

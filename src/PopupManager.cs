@@ -9,7 +9,6 @@ using IxlaVel.Gaming.Engine;
 public class PopupManager : Singleton<PopupManager> {
 
 	public GameObject Window;
-	public SpriteRenderer Background;
 	public TextMesh TitleTM;
 	public TextMesh MessageTM;
 	public GameObject YesBtn, NoBtn, OkBtn, CloseBtn;

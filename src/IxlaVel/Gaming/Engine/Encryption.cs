@@ -34,8 +34,8 @@ namespace IxlaVel.Gaming.Engine
         {
             byte[] keyText = Encoding.UTF8.GetBytes(key ?? string.Empty);
             Aes aes = Aes.Create();
-            aes.Key = SHA256.HashData(keyText);
-            aes.IV = MD5.HashData(keyText);
+            aes.Key = SHA256.Create().ComputeHash(keyText);
+            aes.IV = MD5.Create().ComputeHash(keyText);
             return aes;
         }
     }

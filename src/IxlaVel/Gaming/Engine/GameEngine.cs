@@ -15,7 +15,7 @@ namespace IxlaVel.Gaming.Engine
         /// <summary>
         /// The menu layer that receives input. Buttons and the board compare their own layer with it.
         /// </summary>
-        public static Menus CurrentLayer { get; set; } = Menus.Splash;
+        public static Menus CurrentLayer = Menus.Splash;
 
         /// <summary>
         /// The file CheckSpeed downloads. Empty means no speed test: CheckSpeed reports NoInternet.

@@ -27,12 +27,7 @@ namespace IxlaVel.Gaming.Engine
         public void PostNotification(Notification notification)
         {
             foreach (Component observer in LiveObservers(notification.Name))
-            {
-                // An earlier handler may have destroyed it.
-                if (observer == null)
-                    continue;
                 observer.SendMessage(notification.Name, notification.Data, SendMessageOptions.DontRequireReceiver);
-            }
         }
 
         /// <summary>
@@ -41,11 +36,7 @@ namespace IxlaVel.Gaming.Engine
         public void PostNotification(Component sender, string name)
         {
             foreach (Component observer in LiveObservers(name))
-            {
-                if (observer == null)
-                    continue;
                 observer.SendMessage(name, SendMessageOptions.DontRequireReceiver);
-            }
         }
 
         /// <summary>
