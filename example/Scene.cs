@@ -88,6 +88,7 @@ public class GameScene
         fs.speed = new Vector2(2, 0.5f);
         fs.xDistance = 0.2f;
         fs.z = -2;
+        fs.c1 = Color.white;
         GameObject rocket = SpriteObj(prefabs.transform, "Rocket", Vector3.zero, Vector3.one);
         rocket.AddComponent<RocketParticle>().time = 0.5f;
         GameObject removal = Particles(prefabs.transform, "RemovalParticles");
@@ -101,6 +102,7 @@ public class GameScene
         Obj(root, "OneShotSFX", Vector3.zero, typeof(AudioSource)).AddComponent<OneShotSFXManager>();
         MSOnPSManager ms = Obj(root, "MSOnPSManager", Vector3.zero).AddComponent<MSOnPSManager>();
         ms.SparkFountaionBrust = Particles(prefabs.transform, "SparkFountain");
+        ms.SparkFountaionBrust.GetComponent<CFX_AutoDestructShuriken>().OnlyDeactivate = false;
         ms.SparkFountaionBrust.AddComponent<WFX_Demo_DeleteAfterDelay>().delay = 2;
         ms.SpriteAnimations = new List<SpriteAnimationB> { gu.FakeLoading };
 

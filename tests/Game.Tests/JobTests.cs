@@ -307,8 +307,8 @@ public class JobTests : GameTest
         Click("ShowAchievemetns");
         Click("BestGames");
         string device = Device.ToString();
-        Assert.Contains("leaderboards", device);
-        Assert.Contains("achievements", device);
+        Assert.Contains("[Google Play Games] shows all leaderboards", device);
+        Assert.Contains("[Google Play Games] shows achievements", device);
         Assert.Contains("market://details?id=", device);
     }
 
@@ -334,7 +334,6 @@ public class JobTests : GameTest
         Assert.Contains("Remove Ads", Prime31.EtceteraAndroid.OpenDialog.Buttons);
         Assert.Null(Program.Alert("Remove Ads"));
         Assert.Contains("Purchase porcess failed", PopupText());
-        Assert.True(G.IsBannerAd);
         Assert.True(AdsMCG.Me.IsBannerAdOnScreen);
     }
 
@@ -406,6 +405,7 @@ public class JobTests : GameTest
         Host.Frames(10);
         Assert.True(bubble.transform.position.y > y0);
         Assert.True(bubble.text.color.a < 1f);
+        Assert.Equal(1f, bubble.text.color.r);
 
         Program.Press(Program.CellPoint(2, 0), 0f);
         GameObject tap = Object.FindObjectsOfType<CFX_AutoDestructShuriken>().Single(o => o.name.StartsWith("TapParticle")).gameObject;

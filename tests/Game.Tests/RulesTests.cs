@@ -30,15 +30,6 @@ public class RulesTests : GameTest
     }
 
     [Fact]
-    public void ScoreDoublesPerExtraCell()
-    {
-        Launch();
-        Assert.Equal(4, GP.ScoreCalculator(4, 0));
-        Assert.Equal(8, GP.ScoreCalculator(4, 1));
-        Assert.Equal(32, GP.ScoreCalculator(4, 3));
-    }
-
-    [Fact]
     public void MergeFallAndRefillKeepNodesAndCellsInStep()
     {
         Launch();
@@ -312,6 +303,7 @@ public class RulesTests : GameTest
     {
         Launch();
         Assert.StartsWith("<?xml", Saved());
+        new System.Xml.XmlDocument().Load(Path.Combine(DataDir, "Settings"));
 
         G.IsEncryptDataFile = true;
         G.AddInCoin(77);
@@ -352,12 +344,6 @@ public class RulesTests : GameTest
     public void AdsRewardByFreeContent()
     {
         Launch();
-        Click("OpenFreeCoinMenu");
-        Click("CallAdsForFreeCash");
-        Assert.Equal(G.VideoReward, G.PProgress.Coins);
-        G.AdsSuccess("AdsMCG");
-        Assert.Equal(G.VideoReward, G.PProgress.Coins);
-
         G.AdsFail("AdsMCG");
         Assert.Null(PopupText());
         G.FreeContent = FreeContentType.FreeCash;

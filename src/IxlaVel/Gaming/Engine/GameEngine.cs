@@ -155,7 +155,8 @@ namespace IxlaVel.Gaming.Engine
 
         /// <summary>
         /// Writes data to the file named key in Application.persistentDataPath, creating the
-        /// folder. False when the file cannot be written.
+        /// folder, as UTF-16: the encoding that Serialize's XML declaration names. False when the
+        /// file cannot be written.
         /// </summary>
         public static bool SavePlayerData(string key, string data)
         {
@@ -163,7 +164,7 @@ namespace IxlaVel.Gaming.Engine
             {
                 string folder = Application.persistentDataPath;
                 Directory.CreateDirectory(folder);
-                System.IO.File.WriteAllText(Path.Combine(folder, key), data);
+                System.IO.File.WriteAllText(Path.Combine(folder, key), data, System.Text.Encoding.Unicode);
                 return true;
             }
             catch (Exception e)
