@@ -14,7 +14,6 @@ namespace UnityEngine
     public static class Application
     {
         internal static NetworkReachability reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        internal static bool quitRequested;
 
         // GAME_DATA_DIR, else a folder under the user's local application data; made if missing, as on a device.
         public static string persistentDataPath
@@ -43,14 +42,12 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            quitRequested = true;
             Debug.Write("[Device] quit the app");
         }
 
         internal static void Reset()
         {
             reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            quitRequested = false;
             targetFrameRate = -1;
         }
     }

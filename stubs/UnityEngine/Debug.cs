@@ -4,14 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum LogType
-    {
-        Error = 0,
-        Warning = 2,
-        Log = 3,
-        Exception = 4
-    }
-
     public static class Debug
     {
         public static void Log(object message)
@@ -27,13 +19,11 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             string text = Text(message);
-            Host.Errors.Add(text);
             Write("Error: " + text);
         }
 
         public static void LogException(Exception exception)
         {
-            Host.Errors.Add(exception.ToString());
             Write("Exception: " + exception.GetType().Name + ": " + exception.Message);
         }
 

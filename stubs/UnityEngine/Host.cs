@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine: Host, the part Unity and the phone play (running frames, input, device events, reset).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine.SceneManagement;
 
@@ -45,7 +44,6 @@ namespace UnityEngine
             AudioListener.pause = false;
             TouchScreenKeyboard.open = null;
             SceneManager.Reset();
-            Errors.Clear();
             if (Resetting != null)
                 Resetting();
         }
@@ -86,11 +84,6 @@ namespace UnityEngine
             return TouchScreenKeyboard.Finish(text);
         }
 
-        public static TouchScreenKeyboard Keyboard
-        {
-            get { return TouchScreenKeyboard.open; }
-        }
-
         public static NetworkReachability Reachability
         {
             get { return Application.reachability; }
@@ -100,11 +93,6 @@ namespace UnityEngine
         public static void SetScreen(int width, int height)
         {
             Screen.Set(width, height);
-        }
-
-        public static bool QuitRequested
-        {
-            get { return Application.quitRequested; }
         }
 
         // Where Debug and the device's prints go: Console.Out unless set; null is silent.
@@ -117,7 +105,5 @@ namespace UnityEngine
                 logSet = true;
             }
         }
-
-        public static List<string> Errors { get; } = new List<string>();
     }
 }
