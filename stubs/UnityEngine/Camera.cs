@@ -3,11 +3,6 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        public bool orthographic
-        {
-            get { return true; }
-        }
-
         // Half the view's height in world units.
         public float orthographicSize { get; set; } = 5f;
 
@@ -17,21 +12,6 @@ namespace UnityEngine
         public float aspect
         {
             get { return (Screen.width * rect.width) / (Screen.height * rect.height); }
-        }
-
-        // The first enabled camera of an active object tagged "MainCamera".
-        public static Camera main
-        {
-            get
-            {
-                foreach (Component component in Runtime.Components)
-                {
-                    Camera camera = component as Camera;
-                    if ((object)camera != null && !camera.destroyed && camera.isActiveAndEnabled && camera.tag == "MainCamera")
-                        return camera;
-                }
-                return null;
-            }
         }
 
         public Vector3 WorldToViewportPoint(Vector3 position)
@@ -58,15 +38,6 @@ namespace UnityEngine
             Vector3 viewport = WorldToViewportPoint(position);
             Rect view = rect;
             return new Vector3((view.x + viewport.x * view.width) * Screen.width, (view.y + viewport.y * view.height) * Screen.height, viewport.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            Rect view = rect;
-            return ViewportToWorldPoint(new Vector3(
-                (position.x / Screen.width - view.x) / view.width,
-                (position.y / Screen.height - view.y) / view.height,
-                position.z));
         }
     }
 }

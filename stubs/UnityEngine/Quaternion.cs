@@ -18,11 +18,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity
-        {
-            get { return new Quaternion(0f, 0f, 0f, 1f); }
-        }
-
         // Turns z degrees about Z, then x about X, then y about Y.
         public static Quaternion Euler(float x, float y, float z)
         {

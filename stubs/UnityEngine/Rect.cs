@@ -16,10 +16,10 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public float x { get { return m_XMin; } set { m_XMin = value; } }
-        public float y { get { return m_YMin; } set { m_YMin = value; } }
-        public float width { get { return m_Width; } set { m_Width = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
+        public float x { get { return m_XMin; } }
+        public float y { get { return m_YMin; } }
+        public float width { get { return m_Width; } }
+        public float height { get { return m_Height; } }
 
         // Setting a min keeps the max where it is; setting a max keeps the min.
         public float xMin
@@ -49,16 +49,10 @@ namespace UnityEngine
         public Vector2 center
         {
             get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); }
-            set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
         }
 
         // Min inclusive, max exclusive; a rect of negative size holds no point.
         public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         }

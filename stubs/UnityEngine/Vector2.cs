@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public struct Vector2 : IEquatable<Vector2>
     {
-        const float kEpsilon = 0.00001f;
-
         public float x;
         public float y;
 
@@ -17,31 +15,7 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero { get { return new Vector2(0f, 0f); } }
         public static Vector2 one { get { return new Vector2(1f, 1f); } }
-        public static Vector2 up { get { return new Vector2(0f, 1f); } }
-        public static Vector2 down { get { return new Vector2(0f, -1f); } }
-        public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-        public static Vector2 right { get { return new Vector2(1f, 0f); } }
-
-        public float magnitude
-        {
-            get { return (float)Math.Sqrt(x * x + y * y); }
-        }
-
-        public Vector2 normalized
-        {
-            get
-            {
-                float length = magnitude;
-                return length > kEpsilon ? this / length : zero;
-            }
-        }
-
-        public static float Distance(Vector2 a, Vector2 b)
-        {
-            return (a - b).magnitude;
-        }
 
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
         {
@@ -49,29 +23,7 @@ namespace UnityEngine
             return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
         }
 
-        public static Vector2 Scale(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x * b.x, a.y * b.y);
-        }
-
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-
-        // Equal when closer than 1e-5, as in Unity.
-        public static bool operator ==(Vector2 lhs, Vector2 rhs)
-        {
-            float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y;
-            return dx * dx + dy * dy < kEpsilon * kEpsilon;
-        }
-
-        public static bool operator !=(Vector2 lhs, Vector2 rhs)
-        {
-            return !(lhs == rhs);
-        }
 
         public static implicit operator Vector2(Vector3 v)
         {
