@@ -13,7 +13,7 @@ namespace UnityEngine
         readonly Dictionary<object, object> copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
         readonly List<KeyValuePair<Component, Component>> components = new List<KeyValuePair<Component, Component>>();
 
-        internal static Object Instantiate(Object original, Transform parent)
+        internal static Object Instantiate(Object original)
         {
             if ((object)original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -28,10 +28,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, Component> pair in cloner.components)
                 cloner.CopyFields(pair.Key, pair.Value);
             root.name = source.name + "(Clone)";
-            if ((object)parent != null)
-                root.transform.Link(parent);
-            else
-                root.transform.SetWorld(source.transform.position, source.transform.WorldEuler());
+            root.transform.SetWorld(source.transform.position, source.transform.WorldEuler());
             if (root.activeInHierarchy)
                 Runtime.Activate(root);
             return (Object)cloner.copies[original];

@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool isActiveSelf = true;
-        internal bool dontDestroyOnLoad;
 
         public GameObject() : this("New Game Object")
         {
@@ -70,11 +69,6 @@ namespace UnityEngine
         // Required components ([RequireComponent]) come first; on an active object Awake and OnEnable run at once.
         public Component AddComponent(Type componentType)
         {
-            if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
-            {
-                Debug.LogError("AddComponent: " + componentType + " is not a component type that can be added.");
-                return null;
-            }
             foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 if (require.m_Type0 != null && (object)GetComponent(require.m_Type0) == null)
                     AddComponent(require.m_Type0);
@@ -138,11 +132,6 @@ namespace UnityEngine
         }
 
         // Calls the method on every MonoBehaviour of this object; with no value given only a parameterless method answers.
-        public void SendMessage(string methodName)
-        {
-            Runtime.SendMessage(this, methodName, false, null, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             Runtime.SendMessage(this, methodName, true, value, options);
@@ -151,15 +140,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             Runtime.SendMessage(this, methodName, false, null, options);
-        }
-
-        // The first active object of that name, in creation order.
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Runtime.Objects)
-                if (!go.destroyed && go.name == name && go.activeInHierarchy)
-                    return go;
-            return null;
         }
 
         public static GameObject FindWithTag(string tag)

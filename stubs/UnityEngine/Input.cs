@@ -37,11 +37,6 @@ namespace UnityEngine
         public static int touchCount { get { return current.Length; } }
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 
-        public static Touch GetTouch(int index)
-        {
-            return current[index];
-        }
-
         // No keyboard or joystick axes here.
         public static float GetAxis(string axisName)
         {

@@ -6,7 +6,6 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
         public Material()
         {
@@ -17,16 +16,6 @@ namespace UnityEngine
         {
             get { return GetColor("_Color"); }
             set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get
-            {
-                Texture texture;
-                return textures.TryGetValue("_MainTex", out texture) ? texture : null;
-            }
-            set { SetTexture("_MainTex", value); }
         }
 
         public void SetColor(string name, Color value)
@@ -43,7 +32,6 @@ namespace UnityEngine
 
         public void SetTexture(string name, Texture value)
         {
-            textures[name] = value;
         }
 
         internal Material Copy()
@@ -51,7 +39,6 @@ namespace UnityEngine
             Material copy = (Material)base.CloneAsset();
             copy.name = name;
             copy.colors = new Dictionary<string, Color>(colors);
-            copy.textures = new Dictionary<string, Texture>(textures);
             return copy;
         }
 

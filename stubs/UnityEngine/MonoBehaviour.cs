@@ -27,11 +27,6 @@ namespace UnityEngine
             return Runtime.StartCoroutine(this, methodName, false, null);
         }
 
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            return Runtime.StartCoroutine(this, methodName, true, value);
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null)
@@ -42,17 +37,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             Runtime.StopCoroutines(this, c => c.methodName != null && c.methodName == methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            if (routine != null)
-                Runtime.StopCoroutines(this, c => c.routine == routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Runtime.StopCoroutines(this, c => true);
         }
 
         // By method name, public or private, on game (scaled) time.
@@ -66,19 +50,9 @@ namespace UnityEngine
             Runtime.Invoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            Runtime.CancelInvoke(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Runtime.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Runtime.IsInvoking(this, methodName);
         }
     }
 }

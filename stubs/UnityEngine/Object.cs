@@ -30,11 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID()
-        {
-            return instanceID;
-        }
-
         public override string ToString()
         {
             return destroyed ? "null" : name + " (" + GetType().FullName + ")";
@@ -95,28 +90,14 @@ namespace UnityEngine
                 Runtime.DestroyLater(obj, t);
         }
 
+        // Scenes unload nothing here, so there is nothing to keep.
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject;
-            if ((object)go == null && target is Component)
-                go = ((Component)target).gameObject;
-            if ((object)go != null)
-                go.dontDestroyOnLoad = true;
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Instantiate(original, null);
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Instantiate(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent);
+            return (T)Cloner.Instantiate(original);
         }
 
         // A copy of an object that is not part of a scene (a material, a clip...).

@@ -37,11 +37,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying
-        {
-            get { return Alive; }
-        }
-
         public void Play()
         {
             Play(true);

@@ -18,22 +18,6 @@ namespace UnityEngine
             return values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
         }
 
-        public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            object value;
-            return values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            values[key] = value;
-        }
-
         public static void DeleteAll()
         {
             values.Clear();

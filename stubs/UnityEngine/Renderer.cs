@@ -9,8 +9,6 @@ namespace UnityEngine
         // material has made this renderer's own copy of the shared material.
         [NonSerialized] bool ownsMaterial;
 
-        public bool enabled { get; set; } = true;
-
         // This renderer's own material: a copy of the shared one made on first use, as in Unity.
         public Material material
         {
@@ -22,21 +20,6 @@ namespace UnityEngine
                     ownsMaterial = true;
                 }
                 return shared;
-            }
-            set
-            {
-                shared = value;
-                ownsMaterial = true;
-            }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return shared; }
-            set
-            {
-                shared = value;
-                ownsMaterial = false;
             }
         }
 

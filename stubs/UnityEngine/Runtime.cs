@@ -147,7 +147,7 @@ namespace UnityEngine
                 ((ParticleSystem)component).Play(false);
         }
 
-        // The subtree that was active and no longer is: OnDisable on live behaviours; coroutines, invokes, particles and sounds stop.
+        // The subtree that was active and no longer is: OnDisable on live behaviours; coroutines, invokes and particles stop.
         internal static void Deactivate(GameObject go)
         {
             foreach (Component component in go.components.ToArray())
@@ -172,25 +172,6 @@ namespace UnityEngine
             }
             else if (component is ParticleSystem)
                 ((ParticleSystem)component).Stop();
-            else if (component is AudioSource)
-                ((AudioSource)component).Stop();
-        }
-
-        internal static void EnabledChanged(Behaviour changed)
-        {
-            MonoBehaviour behaviour = changed as MonoBehaviour;
-            if ((object)behaviour == null || behaviour.destroyed)
-                return;
-            if (behaviour.isEnabled && !behaviour.isLive && behaviour.isAwake && behaviour.gameObject.activeInHierarchy)
-            {
-                behaviour.isLive = true;
-                Call(behaviour, "OnEnable");
-            }
-            else if (!behaviour.isEnabled && behaviour.isLive)
-            {
-                behaviour.isLive = false;
-                Call(behaviour, "OnDisable");
-            }
         }
 
         internal static void DestroyLater(Object target, float delay)
@@ -274,11 +255,6 @@ namespace UnityEngine
             foreach (Invocation invocation in invocations)
                 if (ReferenceEquals(invocation.owner, owner) && (methodName == null || invocation.methodName == methodName))
                     invocation.cancelled = true;
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return invocations.Any(i => !i.cancelled && ReferenceEquals(i.owner, owner) && i.methodName == methodName);
         }
 
         // Each due invoke once, earliest first; a repeating one is due again after its rate.

@@ -6,26 +6,18 @@ namespace UnityEngine
         protected Texture()
         {
         }
-
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
     {
-        internal byte[] imageData;
-
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
 
         public bool LoadImage(byte[] data)
         {
             if (data == null || data.Length == 0)
                 return false;
-            imageData = (byte[])data.Clone();
             return true;
         }
     }
@@ -36,11 +28,9 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D texture { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture };
+            return new Sprite();
         }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         static float scale = 1f;
 
         public static float time { get { return (float)now; } }
-        public static float unscaledTime { get { return (float)unscaledNow; } }
         public static float realtimeSinceStartup { get { return (float)unscaledNow; } }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
@@ -19,13 +18,7 @@ namespace UnityEngine
         public static float timeScale
         {
             get { return scale; }
-            set
-            {
-                if (value < 0f || value > 100f)
-                    Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100.");
-                else
-                    scale = value;
-            }
+            set { scale = value; }
         }
 
         internal static void Advance()

@@ -21,15 +21,10 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static bool visible
-        {
-            get { return open != null; }
-        }
-
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false)
         {
             TouchScreenKeyboard keyboard = new TouchScreenKeyboard(text);
-            keyboard.active = true;
+            open = keyboard;
             Debug.Write("[Device] on-screen keyboard open with \"" + keyboard.text + "\"");
             return keyboard;
         }
@@ -37,18 +32,6 @@ namespace UnityEngine
         public string text { get; set; }
 
         public bool done { get; private set; }
-
-        public bool active
-        {
-            get { return open == this; }
-            set
-            {
-                if (value)
-                    open = this;
-                else if (open == this)
-                    open = null;
-            }
-        }
 
         // The user typed text and pressed done.
         internal static bool Finish(string text)

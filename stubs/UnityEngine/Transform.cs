@@ -78,12 +78,6 @@ namespace UnityEngine
             set { localEulerValue = value; }
         }
 
-        public Quaternion rotation
-        {
-            get { return Quaternion.Euler(WorldEuler()); }
-            set { eulerAngles = value.eulerAngles; }
-        }
-
         public Quaternion localRotation
         {
             get { return Quaternion.Euler(localEulerValue); }
@@ -95,12 +89,6 @@ namespace UnityEngine
         {
             if (ReferenceEquals(parent, parentValue))
                 return;
-            for (Transform up = parent; (object)up != null; up = up.parentValue)
-                if (ReferenceEquals(up, this))
-                {
-                    Debug.LogError("SetParent: " + name + " cannot become a child of its own child " + parent.name + ".");
-                    return;
-                }
             Vector3 worldPosition = position;
             Vector3 worldScale = lossyScale;
             Vector3 worldEuler = WorldEuler();

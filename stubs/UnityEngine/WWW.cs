@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -63,11 +62,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return finished ? data : null; }
-        }
-
-        public string text
-        {
-            get { return finished ? Encoding.UTF8.GetString(data) : ""; }
         }
     }
 }
