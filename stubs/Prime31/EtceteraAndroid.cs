@@ -18,8 +18,6 @@ namespace Prime31
 
         public static Dialog OpenDialog { get; internal set; }
 
-        public static bool IsProgressShown { get; private set; }
-
         public static string LastShared { get; private set; }
 
         // The review prompt's buttons: remind me later, don't ask again, rate.
@@ -32,7 +30,6 @@ namespace Prime31
             Host.Resetting += delegate
             {
                 OpenDialog = null;
-                IsProgressShown = false;
                 LastShared = null;
                 reviewButtons = DefaultReviewButtons();
                 IsReviewOnAmazon = false;
@@ -83,13 +80,11 @@ namespace Prime31
 
         public static void showProgressDialog(string title, string message)
         {
-            IsProgressShown = true;
             Host.Log?.WriteLine("[Device] progress dialog: " + title + " " + message);
         }
 
         public static void hideProgressDialog()
         {
-            IsProgressShown = false;
             Host.Log?.WriteLine("[Device] progress dialog hidden");
         }
 

@@ -10,20 +10,17 @@ public class exSpriteFont : MonoBehaviour {
     Color topColor_ = Color.white;
     Color botColor_ = Color.white;
 
-    public bool committed { get; private set; } = true;
+    public string text { get { return text_; } set { text_ = value; } }
 
-    public string text { get { return text_; } set { text_ = value; committed = false; } }
+    public Vector2 scale { get { return scale_; } set { scale_ = value; } }
 
-    public Vector2 scale { get { return scale_; } set { scale_ = value; committed = false; } }
+    public exBitmapFont fontInfo { get { return fontInfo_; } set { fontInfo_ = value; } }
 
-    public exBitmapFont fontInfo { get { return fontInfo_; } set { fontInfo_ = value; committed = false; } }
+    public Color topColor { get { return topColor_; } set { topColor_ = value; } }
 
-    public Color topColor { get { return topColor_; } set { topColor_ = value; committed = false; } }
-
-    public Color botColor { get { return botColor_; } set { botColor_ = value; committed = false; } }
+    public Color botColor { get { return botColor_; } set { botColor_ = value; } }
 
     public void Commit() {
-        committed = true;
     }
 
     // At the transform: as wide as the text times scale.x, as high as scale.y, in world size.
@@ -43,14 +40,11 @@ public class exSpriteBorder : MonoBehaviour {
     float width_;
     Color color_ = Color.white;
 
-    public bool committed { get; private set; } = true;
+    public float width { get { return width_; } set { width_ = value; } }
 
-    public float width { get { return width_; } set { width_ = value; committed = false; } }
-
-    public Color color { get { return color_; } set { color_ = value; committed = false; } }
+    public Color color { get { return color_; } set { color_ = value; } }
 
     public void Commit() {
-        committed = true;
     }
 }
 

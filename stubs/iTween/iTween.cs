@@ -74,7 +74,7 @@ class iTweenRunner : MonoBehaviour {
     float time;
     string onUpdate, onComplete;
     Vector3? whole;
-    float? x, y, z, r, g, b, a;
+    float? x, y, z, a;
     float valueFrom, valueTo;
 
     bool isStopped, hasBegun;
@@ -98,9 +98,6 @@ class iTweenRunner : MonoBehaviour {
         x = Number(args["x"]);
         y = Number(args["y"]);
         z = Number(args["z"]);
-        r = Number(args["r"]);
-        g = Number(args["g"]);
-        b = Number(args["b"]);
         a = Number(args["a"]);
         valueFrom = Number(args["from"]) ?? 0f;
         valueTo = Number(args["to"]) ?? 0f;
@@ -196,9 +193,6 @@ class iTweenRunner : MonoBehaviour {
 
     void Paint(Component target, Color start) {
         Color end = start;
-        if (r.HasValue) end.r = r.Value;
-        if (g.HasValue) end.g = g.Value;
-        if (b.HasValue) end.b = b.Value;
         if (a.HasValue) end.a = a.Value;
         paints.Add(target);
         paintFrom.Add(start);
