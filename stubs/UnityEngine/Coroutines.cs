@@ -76,11 +76,6 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, string methodName, bool hasValue, object value)
         {
             MethodInfo method = Messages.Find(owner.GetType(), methodName, hasValue, value);
-            if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
             IEnumerator routine = Call(owner, method, method.GetParameters().Length == 1 ? new[] { value } : null) as IEnumerator;
             return routine == null ? null : StartCoroutine(owner, routine, methodName);
         }

@@ -134,12 +134,12 @@ namespace UnityEngine
         // Calls the method on every MonoBehaviour of this object; with no value given only a parameterless method answers.
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            Runtime.SendMessage(this, methodName, true, value, options);
+            Runtime.SendMessage(this, methodName, true, value);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            Runtime.SendMessage(this, methodName, false, null, options);
+            Runtime.SendMessage(this, methodName, false, null);
         }
 
         public static GameObject FindWithTag(string tag)

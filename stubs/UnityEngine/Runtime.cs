@@ -209,8 +209,6 @@ namespace UnityEngine
                 go.transform.Link(null);
                 MarkDestroyed(go);
             }
-            else if (component is Transform)
-                Debug.LogError("Can't destroy Transform component of '" + component.name + "'. Destroy the game object instead.");
             else if ((object)component != null)
             {
                 DeactivateComponent(component);
@@ -242,11 +240,6 @@ namespace UnityEngine
         internal static void Invoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
         {
             MethodInfo method = Messages.Find(owner.GetType(), methodName, false, null);
-            if (method == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + methodName + " couldn't be called.");
-                return;
-            }
             invocations.Add(new Invocation { owner = owner, methodName = methodName, method = method, due = Time.now + time, repeatRate = repeatRate });
         }
 
@@ -299,9 +292,8 @@ namespace UnityEngine
             return method == null ? null : Call(behaviour, method, null);
         }
 
-        internal static void SendMessage(GameObject go, string methodName, bool hasValue, object value, SendMessageOptions options)
+        internal static void SendMessage(GameObject go, string methodName, bool hasValue, object value)
         {
-            bool received = false;
             if (go.activeInHierarchy)
                 foreach (Component component in go.components.ToArray())
                 {
@@ -311,13 +303,10 @@ namespace UnityEngine
                     MethodInfo method = Messages.Find(behaviour.GetType(), methodName, hasValue, value);
                     if (method == null)
                         continue;
-                    received = true;
                     object result = Call(behaviour, method, method.GetParameters().Length == 1 ? new[] { value } : null);
                     if (result is IEnumerator)
                         StartCoroutine(behaviour, (IEnumerator)result, null);
                 }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         // OnApplicationPause(paused) / OnApplicationQuit on every script of active objects.
