@@ -22,10 +22,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
     public class SpaceAttribute : PropertyAttribute
     {
-        public SpaceAttribute()
-        {
-        }
-
         public SpaceAttribute(float height)
         {
         }

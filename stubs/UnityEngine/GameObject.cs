@@ -15,10 +15,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isActiveSelf = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
