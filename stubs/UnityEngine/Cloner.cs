@@ -61,8 +61,6 @@ namespace UnityEngine
         // Every instance field below the engine's base classes, except events and the engine's own [NonSerialized] state.
         void CopyFields(Component source, Component copy)
         {
-            if (source is Behaviour)
-                ((Behaviour)copy).isEnabled = ((Behaviour)source).isEnabled;
             for (Type type = source.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {

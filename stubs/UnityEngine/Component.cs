@@ -41,7 +41,6 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool isEnabled = true;
     }
 
     public class MissingComponentException : SystemException

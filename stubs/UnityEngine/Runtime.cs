@@ -137,7 +137,7 @@ namespace UnityEngine
                     behaviour.isAwake = true;
                     Call(behaviour, "Awake");
                 }
-                if (behaviour.isEnabled && !behaviour.isLive && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
+                if (!behaviour.isLive && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.isLive = true;
                     Call(behaviour, "OnEnable");
