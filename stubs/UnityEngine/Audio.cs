@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: AudioClip, AudioSource and AudioListener (playing is timed; nothing sounds).
+// Stand-in for Unity's engine: AudioClip, AudioSource and AudioListener (nothing sounds).
 namespace UnityEngine
 {
     public sealed class AudioClip : Object

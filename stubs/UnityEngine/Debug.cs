@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: Debug, one line each to the host's log; errors and exceptions are kept in Host.Errors.
+// Stand-in for Unity's engine: Debug, one line each to the host's log.
 using System;
 using System.IO;
 
@@ -18,8 +18,7 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            string text = Text(message);
-            Write("Error: " + text);
+            Write("Error: " + Text(message));
         }
 
         public static void LogException(Exception exception)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: Material, its named colours and textures.
+// Stand-in for Unity's engine: Material and its named colours.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: Texture, Texture2D (LoadImage keeps the bytes; nothing is decoded) and Sprite.
+// Stand-in for Unity's engine: Texture, Texture2D (nothing is decoded) and Sprite.
 namespace UnityEngine
 {
     public class Texture : Object

@@ -1,7 +1,7 @@
 // Stand-in for the ex2D plug-in: its sprite font, sprite border and their asset types.
 using UnityEngine;
 
-// Text drawn with a bitmap font; what is set shows after Commit.
+// Text drawn with a bitmap font.
 public class exSpriteFont : MonoBehaviour {
 
     string text_ = "";
@@ -34,7 +34,7 @@ public class exSpriteFont : MonoBehaviour {
     }
 }
 
-// A frame sprite that stretches to a width; what is set shows after Commit.
+// A frame sprite that stretches to a width.
 public class exSpriteBorder : MonoBehaviour {
 
     float width_;
