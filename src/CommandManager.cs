@@ -28,10 +28,12 @@ public class CommandManager : MonoBehaviour {
 	}
 
 	public static void ReleaseCommand (ICommandSequenceExecute cmd) {
+		// Only the running head frees the queue; a waiting or unlisted command is just dropped.
+		bool isHead = currentActive.IndexOf (cmd) == 0;
 		if (currentActive.Contains (cmd)) {
 			currentActive.Remove (cmd);
 		}
-		// Cleared even when cmd was not in the list, so any release lets the head start.
+		if (!isHead) return;
 		isBusy = false;
 		CheckAndFire ();
 	}

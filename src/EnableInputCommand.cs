@@ -8,7 +8,7 @@ public class EnableInputCommand : ICommandExecute, ICommandSequenceExecute {
 
 	public void Execute () {
 		GPLogic.Me.IsTapAllow = true;
-		// Fired instantly it is not queued, and a release would restart the head of the queue.
+		// Fired instantly it is not queued, so there is nothing to release.
 		if (CommandManager.currentActive.Contains (this)) {
 			ReleaseResources ();
 		}

@@ -36,11 +36,12 @@ namespace CoroutineHelper.API {
 		public IEnumerator Start () {
 			while (isActive) {
 				float _time = 0f;
-				while (_time < time) {
+				// At least one frame passes between calls, even with a repeat time of zero.
+				do {
 					yield return 0;
 					// Unscaled time, so repeats continue while timeScale is zero.
 					_time += Time.unscaledDeltaTime;
-				}
+				} while (_time < time);
 				// Rechecked because isActive may be cleared during the wait.
 				if (action != null && isActive) {
 					action ();

@@ -28,10 +28,10 @@ namespace CoroutineHelper.API {
 		/// <param name="call">Call.</param>
 		public static ICoroutineCall InvokeAction (ICoroutineCall call) {
 			if (call != null) {
-				// StartCoroutine runs Start up to its first yield before returning, so Add happens
-				// afterwards.
-				call.coroutine = me.StartCoroutine (call.Start ());
+				// Added first: StartCoroutine runs Start up to its first yield, and a call that ends
+				// there removes itself.
 				currentActive.Add (call);
+				call.coroutine = me.StartCoroutine (call.Start ());
 			}
 			return call;
 		}
