@@ -29,8 +29,8 @@ public class EmptyCell : IEmptyCell
 
 
     /// <summary>
-    /// Throws if obj is not an EmptyCell; equality compares only the grid index, not the node or
-    /// position.
+    /// Throws if obj is another type (null gives false); equality compares only the grid index,
+    /// not the node or position.
     /// </summary>
     public override bool Equals(object obj)
     {
@@ -39,13 +39,15 @@ public class EmptyCell : IEmptyCell
     }
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return _index.GetHashCode();
     }
     /// <summary>
-    /// Dereferences both sides, so comparing against null throws instead of returning false.
+    /// Two nulls are equal; null and a cell are not.
     /// </summary>
     public static bool operator ==(EmptyCell l, EmptyCell r)
     {
+        if (System.Object.ReferenceEquals(l, null) || System.Object.ReferenceEquals(r, null))
+            return System.Object.ReferenceEquals(l, r);
         return l.index == r.index;
     }
     public static bool operator !=(EmptyCell l, EmptyCell r)

@@ -19,7 +19,7 @@ public class RocketParticle : MonoBehaviour {
 			// Pushes the end one unit further in the direction of flight.
 			end += isFlip ? new Vector3 (-1, 0, 0) : new Vector3 (1, 0, 0);
 		} else {
-			sr.flipX = start.x < end.x;
+			sr.flipX = start.y > end.y;
 
 			transform.eulerAngles = new Vector3 (0, 0, 90);
 		}

@@ -31,7 +31,7 @@ public class UndoData
     }
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return LastBoard == null ? 0 : LastBoard.GetHashCode();
     }
     public static bool operator ==(UndoData a, UndoData b)
     {
