@@ -44,6 +44,7 @@ public class Button : MonoBehaviour
 
     int fingerCount;
     Vector2 touchDown;
+    Vector2 touchDownStart;
     Vector2 touchUp;
     Vector2 touchPress;
     Vector2 touchPosition;
@@ -305,12 +306,16 @@ public class Button : MonoBehaviour
     /// </summary>
     void CheckButtonEvents(int touchId = -1)
     {
+        // touchDown holds the sentinel after the down frame, so the press position is kept here.
+        if (isTouchDown)
+            this.touchDownStart = this.touchDown;
+
         if (isTouchUp && !this.IsClickOnDragSlide)
         {
             // Both axes are measured against 2.5% of the screen width. On a 1080-pixel-wide
             // screen, a move of 27 px or more on either axis counts as a drag.
-            if (Mathf.Abs(touchDown.x - touchUp.x) >= Screen.width * 0.025f ||
-                Mathf.Abs(touchDown.y - touchUp.y) >= Screen.width * 0.025f)
+            if (Mathf.Abs(touchDownStart.x - touchUp.x) >= Screen.width * 0.025f ||
+                Mathf.Abs(touchDownStart.y - touchUp.y) >= Screen.width * 0.025f)
             {
                 isDrag = true;
             }
@@ -543,11 +548,12 @@ public class Button : MonoBehaviour
                 case MethodCallTypes.SelfAndChildern:
                     CallMethodOnProviedObject(transform, buttonEvent);
                     // childrens comes from GetComponentsInChildren, which includes this object's
-                    // own Transform. The button itself is reached by both calls. Children added
+                    // own Transform; it is skipped, as the call above reached it. Children added
                     // after Awake are not in the list.
                     foreach (Transform child in childrens)
                     {
-                        CallMethodOnProviedObject(child, buttonEvent);
+                        if (child != transform)
+                            CallMethodOnProviedObject(child, buttonEvent);
                     }
                     break;
                 case MethodCallTypes.Selected:
