@@ -536,7 +536,7 @@ public class MenuManager : Singleton<MenuManager>
             case Menus.Pause: yield return StartCoroutine(HidePauseMenu()); break;
             case Menus.GameOver: yield return StartCoroutine(HideGameOverMenu()); break;
             case Menus.FreeCoin: yield return StartCoroutine(HideFreeCoinMenu()); break;
-            case Menus.MPOption: break;
+            case Menus.MPOption: yield return StartCoroutine(HideMPOption()); break;
             case Menus.MPFriendList: break;
             case Menus.MPBetScreen: break;
             case Menus.MPRandomFind: break;
@@ -555,9 +555,11 @@ public class MenuManager : Singleton<MenuManager>
     /// <summary>
     /// Back navigation closes whatever is active first and then reopens the screen at index 0 of
     /// LastMenuStack. Index 0 is the top of the stack because SetLastStack inserts at the front.
-    /// With an empty stack the current menu is closed and nothing is opened.
+    /// The reopened screen pushes the closed one, which is taken out again, so a second back
+    /// goes further back. With an empty stack the current menu is closed and nothing is opened.
     /// </summary>
     public IEnumerator GoBack() {
+        Menus closedMenu = ActiveMenu;
         yield return StartCoroutine(CloseCurMenu());
         if (LastMenuStack.Count > 0) {
             tmpMenu = LastMenuStack[0];
@@ -572,7 +574,7 @@ public class MenuManager : Singleton<MenuManager>
                 case Menus.Pause: yield return StartCoroutine(OpenPauseMenu()); break;
                 case Menus.GameOver: yield return StartCoroutine(OpenGameOverMenu()); break;
                 case Menus.FreeCoin: yield return StartCoroutine(OpenFreeCoinMenu()); break;
-                case Menus.MPOption: break;
+                case Menus.MPOption: yield return StartCoroutine(OpenMPOption()); break;
                 case Menus.MPFriendList: break;
                 case Menus.MPBetScreen: break;
                 case Menus.MPRandomFind: break;
@@ -586,6 +588,7 @@ public class MenuManager : Singleton<MenuManager>
                 case Menus.LevelSelection: break;
                 case Menus.CharacterSelection: break;
             }
+            LastMenuStack.Remove(closedMenu);
         }
     }
 
@@ -902,7 +905,7 @@ public class MenuManager : Singleton<MenuManager>
     /// </summary>
     public IEnumerator StartMenuTutorial()
     {
-        Invoke("StopMenuTutorial", 0.1f);
+        CancelInvoke("StopMenuTutorial");
         Hand.gameObject.SetActive(true);
         Hand.parent.position = TutoHandPos[0].position + new Vector3(0, 0, -2);
         iTween.Stop(Hand.gameObject);
