@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using IxlaVel.Gaming.Engine;
 using UnityEngine;
@@ -277,6 +278,34 @@ public class JobTests : GameTest
             Assert.Equal(Menus.MainMenu, MM.ActiveMenu);
             Assert.Equal(Menus.MainMenu, GameEngine.CurrentLayer);
         }
+
+        // Two screens deep, back twice reaches the main menu.
+        Click("OpenStoreMenu");
+        NotificationCentre.Me.PostNotification(null, "OpenFreeCoinMenu");
+        Program.Settle();
+        Click("GoBack");
+        Assert.Equal(Menus.Store, MM.ActiveMenu);
+        Click("GoBack");
+        Assert.Equal(Menus.MainMenu, MM.ActiveMenu);
+
+        // The multiplayer options screen hides under the next one and comes back on back.
+        MM.MPOptionGrpGo = new GameObject("MPOption");
+        MM.MPOptionObjs = new List<GameObject>();
+        NotificationCentre.Me.PostNotification(null, "OpenMPOption");
+        Program.Settle();
+        NotificationCentre.Me.PostNotification(null, "OpenStoreMenu");
+        Program.Settle();
+        Assert.False(MM.MPOptionGrpGo.activeSelf);
+        Click("GoBack");
+        Assert.Equal(Menus.MPOption, MM.ActiveMenu);
+        Assert.True(MM.MPOptionGrpGo.activeSelf);
+
+        // The menu tutorial's hand pulses at its position, then goes.
+        MM.StartCoroutine("StartMenuTutorial");
+        Wait(1);
+        Assert.True(MM.Hand.gameObject.activeSelf);
+        Wait(1.5f);
+        Assert.False(MM.Hand.gameObject.activeSelf);
     }
 
     [Fact]

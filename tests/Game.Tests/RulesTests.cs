@@ -27,6 +27,12 @@ public class RulesTests : GameTest
         List<Node> found = GP.GetSameNodeByRecursion(GP.nodes[3, 0], new List<Node>());
         Assert.Same(GP.nodes[3, 0], found[0]);
         Assert.Equal(chain.OrderBy(i => i), found.Select(n => Cell(n.index.x, n.index.y)).OrderBy(i => i));
+
+        // A cell equals another of its index, null not at all.
+        EmptyCell cell = (EmptyCell)GP.grid[3, 0];
+        Assert.False(cell == null);
+        Assert.False(cell.Equals(null));
+        Assert.Single(new HashSet<EmptyCell> { cell, new EmptyCell(cell.index, cell.position) });
     }
 
     [Fact]
@@ -197,6 +203,11 @@ public class RulesTests : GameTest
         CommandManager.FireCommand(new Held("b", log, true));
         CommandManager.FireCommand(c);
         Assert.Equal(new[] { "a" }, log);
+        // A waiting command dropped while the head runs leaves the head alone.
+        Held e = new Held("e", log);
+        CommandManager.FireCommand(e);
+        e.ReleaseResources();
+        Assert.Equal(new[] { "a" }, log);
 
         a.ReleaseResources();
         Assert.Equal(new[] { "a", "b", "c" }, log);
@@ -206,6 +217,16 @@ public class RulesTests : GameTest
         Assert.Equal(new[] { "a", "b", "c", "d" }, log);
         d.ReleaseResources();
         Assert.Empty(CommandManager.currentActive);
+
+        // A repeating call with no repeat time runs once a frame until it stops itself.
+        int calls = 0;
+        CoroutineHelper.API.ContinueCall repeat = null;
+        repeat = new CoroutineHelper.API.ContinueCall(() => { if (++calls == 3) repeat.isActive = false; }, 0f);
+        CoroutineHelper.API.CoroutineManager.InvokeAction(repeat);
+        Assert.Equal(0, calls);
+        Host.Frames(4);
+        Assert.Equal(3, calls);
+        Assert.Empty(CoroutineHelper.API.CoroutineManager.currentActive);
     }
 
     [Fact]
@@ -278,6 +299,15 @@ public class RulesTests : GameTest
         b.SetDisable(true);
         Program.Press(inside, 0);
         Assert.Equal(new[] { "Clicked", "DoubleClicked", "Clicked", "Cancelled", "DisabledClicked" }, log.Log);
+
+        // With drag slides refused, a press that does not move still clicks, and an event for
+        // self and children reaches the button once.
+        b.SetDisable(false);
+        b.IsClickOnDragSlide = false;
+        b.ClickEvent[0].CallMethodAt = MethodCallTypes.SelfAndChildern;
+        log.Log.Clear();
+        Program.Press(inside, 0);
+        Assert.Equal(new[] { "Clicked" }, log.Log);
     }
 
     [Fact]
