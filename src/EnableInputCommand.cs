@@ -8,10 +8,8 @@ public class EnableInputCommand : ICommandExecute, ICommandSequenceExecute {
 
 	public void Execute () {
 		GPLogic.Me.IsTapAllow = true;
-		// Fired instantly it is not queued, so there is nothing to release.
-		if (CommandManager.currentActive.Contains (this)) {
-			ReleaseResources ();
-		}
+		// Fired instantly it is not queued, and the release does nothing.
+		ReleaseResources ();
 	}
 
 }
