@@ -1027,6 +1027,8 @@ public class FBFriendSetup : MonoBehaviour
 			}
             else
                 MyDebug.LogWarning("Downlaod image ERROR: " + www.error);
+
+            www.Dispose();
 		}
     }
 

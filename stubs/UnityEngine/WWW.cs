@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
 
@@ -62,6 +62,12 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return finished ? data : null; }
+        }
+
+        // Frees the downloaded bytes.
+        public void Dispose()
+        {
+            data = null;
         }
     }
 }
