@@ -8,7 +8,7 @@ public class BGSound : Singleton<BGSound> {
 	AudioSource source;
 
 	void Awake () {
-		Singleton<BGSound>.Me = this;
+		BGSound.Me = this;
 		source = GetComponent<AudioSource> ();
 	}
 

@@ -957,7 +957,7 @@ public class CloudMover : MonoBehaviour
     void Update()
     {
         // Clouds stay still during the splash state.
-        if (Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Splash)) return;
+        if (GUtility.Me.GameStatus.Equals(GamePlayState.Splash)) return;
         dest = cachedTr.localPosition;
         // With direction -1 and speed 0.5, the object moves 0.5 units a second left. A direction
         // of 0, allowed by the Range, keeps it still.

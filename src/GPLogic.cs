@@ -69,24 +69,24 @@ public class GPLogic : Singleton<GPLogic> {
     #endregion Common Fields
 
     private void Awake() {
-        Singleton<GPLogic>.Me = this;
+        GPLogic.Me = this;
 
         GPCam = GPCamTr.GetComponent<Camera>();
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "StartGame");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ChangeMode");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RePlayGame");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "CheckContinueGame");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ContinueGame");
+        NotificationCentre.Me.AddObserver(this, "StartGame");
+        NotificationCentre.Me.AddObserver(this, "ChangeMode");
+        NotificationCentre.Me.AddObserver(this, "RePlayGame");
+        NotificationCentre.Me.AddObserver(this, "CheckContinueGame");
+        NotificationCentre.Me.AddObserver(this, "ContinueGame");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ResumeGame");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "PauseGame");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "MainMenu");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ShowRemovePower");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ShowSwapPower");
+        NotificationCentre.Me.AddObserver(this, "ResumeGame");
+        NotificationCentre.Me.AddObserver(this, "PauseGame");
+        NotificationCentre.Me.AddObserver(this, "MainMenu");
+        NotificationCentre.Me.AddObserver(this, "ShowRemovePower");
+        NotificationCentre.Me.AddObserver(this, "ShowSwapPower");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "BoostUpSpeed");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "BoostDownSpeed");
+        NotificationCentre.Me.AddObserver(this, "BoostUpSpeed");
+        NotificationCentre.Me.AddObserver(this, "BoostDownSpeed");
     }
 
     private void Start() {
@@ -98,29 +98,29 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private void OnEnable() {
-        Singleton<GUtility>.Me.FreeContinueSucess += FreeContinueSucessEListner;
-        Singleton<GUtility>.Me.FreeLevelSucess += FreeLevelSucessEListner;
-        Singleton<GUtility>.Me.FreeCashSucess += FreeCashSucessEListner;
-        Singleton<GUtility>.Me.InAppSucessEvent += InAppSucessfullEListner;
+        GUtility.Me.FreeContinueSucess += FreeContinueSucessEListner;
+        GUtility.Me.FreeLevelSucess += FreeLevelSucessEListner;
+        GUtility.Me.FreeCashSucess += FreeCashSucessEListner;
+        GUtility.Me.InAppSucessEvent += InAppSucessfullEListner;
 
-        Singleton<PopupManager>.Me.PopupClicked += PopupClicked;
+        PopupManager.Me.PopupClicked += PopupClicked;
     }
 
     private void OnDisable() {
-        Singleton<GUtility>.Me.FreeContinueSucess -= FreeContinueSucessEListner;
-        Singleton<GUtility>.Me.FreeLevelSucess -= FreeLevelSucessEListner;
-        Singleton<GUtility>.Me.FreeCashSucess -= FreeCashSucessEListner;
-        Singleton<GUtility>.Me.InAppSucessEvent -= InAppSucessfullEListner;
+        GUtility.Me.FreeContinueSucess -= FreeContinueSucessEListner;
+        GUtility.Me.FreeLevelSucess -= FreeLevelSucessEListner;
+        GUtility.Me.FreeCashSucess -= FreeCashSucessEListner;
+        GUtility.Me.InAppSucessEvent -= InAppSucessfullEListner;
 
-        Singleton<PopupManager>.Me.PopupClicked -= PopupClicked;
+        PopupManager.Me.PopupClicked -= PopupClicked;
     }
 
     private void OnApplicationPause(bool paused) {
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     private void OnApplicationQuit() {
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     #region Camera resizing
@@ -150,19 +150,19 @@ public class GPLogic : Singleton<GPLogic> {
     private void Update() {
 
         if(!Engine.Utility.Cointain(Layer, Engine.GameEngine.CurrentLayer) ||
-        !Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Gameplay))
+        !GUtility.Me.GameStatus.Equals(GamePlayState.Gameplay))
             return;
 
         if(isResiseCamera)
             GPCam.orthographicSize = Mathf.Lerp(GPCam.orthographicSize, newCamSize, 1f * Time.deltaTime * 0.5f);
 
-        if(Singleton<GUtility>.Me.PProgress.IsGPTutorial) return;
+        if(GUtility.Me.PProgress.IsGPTutorial) return;
 
         if(IsTapAllow) {
             isIgnoreClick = false;
             for(int i = 0; i < ExcludeButtons.Length; i++) {
 
-                if(ExcludeButtons[i].TouchZone.Contains(SingletonAuto<IxlaVelInput>.Me.MousePosition)) {
+                if(ExcludeButtons[i].TouchZone.Contains(IxlaVelInput.Me.MousePosition)) {
                     isIgnoreClick = true;
                 }
             }
@@ -185,10 +185,10 @@ public class GPLogic : Singleton<GPLogic> {
 
                     } else if(axisX > 0) {
 
-                    } else if(SingletonAuto<IxlaVelInput>.Me.IsTouchDown) {
-                        if(SingletonAuto<IxlaVelInput>.Me.MousePosition.x < centerPoint) {
+                    } else if(IxlaVelInput.Me.IsTouchDown) {
+                        if(IxlaVelInput.Me.MousePosition.x < centerPoint) {
 
-                        } else if(SingletonAuto<IxlaVelInput>.Me.MousePosition.x > centerPoint) {
+                        } else if(IxlaVelInput.Me.MousePosition.x > centerPoint) {
 
                         }
                     }
@@ -211,48 +211,48 @@ public class GPLogic : Singleton<GPLogic> {
     public void ResetValues(bool isForce) {
         if(isForce) {
             MyDebug.Log("Reseting score");
-            if(Singleton<GUtility>.Me.IsModeBaseGame) {
-                Singleton<GUtility>.Me.PMode.Score = 0;
+            if(GUtility.Me.IsModeBaseGame) {
+                GUtility.Me.PMode.Score = 0;
             } else {
-                Singleton<GUtility>.Me.PProgress.Score = 0;
+                GUtility.Me.PProgress.Score = 0;
             }
 
-            Singleton<GUtility>.Me.PMode.GridValues = string.Empty;
-            Singleton<GUtility>.Me.PMode.Undos.Clear();
-            Singleton<GUtility>.Me.PMode.PlayTime = 0.0f;
+            GUtility.Me.PMode.GridValues = string.Empty;
+            GUtility.Me.PMode.Undos.Clear();
+            GUtility.Me.PMode.PlayTime = 0.0f;
             // Halving makes the first shown price (last cost * 2) equal to the configured full
             // cost. With RemoveTilePowerCost 100: stored 50, shown 100, then 200 after use.
-            Singleton<GUtility>.Me.PMode.LastRemoveTileCost = Singleton<GUtility>.Me.EMode.RemoveTilePowerCost / 2;
-            Singleton<GUtility>.Me.PMode.LastSwapTileCost = Singleton<GUtility>.Me.EMode.SwapTilePowerCost / 2;
-            Singleton<GUtility>.Me.PMode.LastUndoCost = Singleton<GUtility>.Me.EMode.UndoMovePowerCost / 2;
-            Singleton<GUtility>.Me.PMode.CoinAwarded = 0;
+            GUtility.Me.PMode.LastRemoveTileCost = GUtility.Me.EMode.RemoveTilePowerCost / 2;
+            GUtility.Me.PMode.LastSwapTileCost = GUtility.Me.EMode.SwapTilePowerCost / 2;
+            GUtility.Me.PMode.LastUndoCost = GUtility.Me.EMode.UndoMovePowerCost / 2;
+            GUtility.Me.PMode.CoinAwarded = 0;
         }
 
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     public void StartGame(ButtonEventArgs args) {
-        if(Singleton<GUtility>.Me.IsModeBaseGame) {
+        if(GUtility.Me.IsModeBaseGame) {
             int modeID = -1;
             int.TryParse(args.Data, out modeID);
 
             // Mode ids must match list indices and the GameModes values. A non-numeric Data parses
             // to 0, not -1, and so selects the first mode.
-            if(modeID < 0 || modeID >= Singleton<GUtility>.Me.Modes.Count) throw new IndexOutOfRangeException("Mode is not defined");
+            if(modeID < 0 || modeID >= GUtility.Me.Modes.Count) throw new IndexOutOfRangeException("Mode is not defined");
 
             // Setting current mode in current mode variable
-            Singleton<GUtility>.Me.GameMode = (GameModes)modeID;
-            MyDebug.LogWarning("ModeID: " + modeID + " - -" + Singleton<GUtility>.Me.GameMode);
-            foreach(Mode mode in Singleton<GUtility>.Me.Modes) {
-                if(mode.ModeName.Equals(Singleton<GUtility>.Me.GameMode)) {
-                    Singleton<GUtility>.Me.EMode = mode;
+            GUtility.Me.GameMode = (GameModes)modeID;
+            MyDebug.LogWarning("ModeID: " + modeID + " - -" + GUtility.Me.GameMode);
+            foreach(Mode mode in GUtility.Me.Modes) {
+                if(mode.ModeName.Equals(GUtility.Me.GameMode)) {
+                    GUtility.Me.EMode = mode;
                 }
             }
 
             // Setting current user progress score to current mode for further volume operations of score
-            foreach(Mode mode in Singleton<GUtility>.Me.PProgress.Modes) {
-                if(mode.ModeName.Equals(Singleton<GUtility>.Me.GameMode)) {
-                    Singleton<GUtility>.Me.PMode = mode;
+            foreach(Mode mode in GUtility.Me.PProgress.Modes) {
+                if(mode.ModeName.Equals(GUtility.Me.GameMode)) {
+                    GUtility.Me.PMode = mode;
                 }
             }
         }
@@ -260,14 +260,14 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     public void ChangeMode(ButtonEventArgs args) {
-        if(!Singleton<GUtility>.Me.IsModeBaseGame) return;
+        if(!GUtility.Me.IsModeBaseGame) return;
 
         // Flips between mode 0 and mode 1 only; any other mode id becomes 0.
-        int modeID = (int)Singleton<GUtility>.Me.GameMode;
+        int modeID = (int)GUtility.Me.GameMode;
         // Setting opposite mode for replay current game
         modeID = (modeID == 0) ? 1 : 0;
 
-        Singleton<GUtility>.Me.GameMode = (GameModes)modeID;
+        GUtility.Me.GameMode = (GameModes)modeID;
 
         RePlayGame(new ButtonEventArgs(args.Sender, modeID.ToString(), args.Container));
     }
@@ -279,10 +279,10 @@ public class GPLogic : Singleton<GPLogic> {
 
     public IEnumerator ContinueGame() {
 
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.HideGameOverMenu());
-        yield return StartCoroutine(Singleton<MenuManager>.Me.OpenGameplayMenu());
+        yield return StartCoroutine(MenuManager.Me.HideGameOverMenu());
+        yield return StartCoroutine(MenuManager.Me.OpenGameplayMenu());
 
         yield return new WaitForEndOfFrame();
 
@@ -291,7 +291,7 @@ public class GPLogic : Singleton<GPLogic> {
 
         IsTapAllow = true;
 
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Gameplay;
+        GUtility.Me.GameStatus = GamePlayState.Gameplay;
     }
 
     public IEnumerator ReStartGame(ButtonEventArgs args) {
@@ -300,13 +300,13 @@ public class GPLogic : Singleton<GPLogic> {
 
         IsTapAllow = false;
         Engine.GameEngine.CurrentLayer = Menus.Wait;
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Intermediate;
+        GUtility.Me.GameStatus = GamePlayState.Intermediate;
 
-        Singleton<GUtility>.Me.ShowProgressDialog(string.Empty, string.Empty);
+        GUtility.Me.ShowProgressDialog(string.Empty, string.Empty);
 
         Engine.GameEngine.UnPauseGame();
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.CloseCurMenu());
+        yield return StartCoroutine(MenuManager.Me.CloseCurMenu());
 
         PTimeScale = 1.0f;
 
@@ -320,8 +320,8 @@ public class GPLogic : Singleton<GPLogic> {
 
         // A saved board resumes the game; otherwise everything is reset and a fresh random board
         // is filled. The tutorial always uses its fixed board.
-        if(!Singleton<GUtility>.Me.PProgress.IsGPTutorial) {
-            if(!string.IsNullOrEmpty(Singleton<GUtility>.Me.PMode.GridValues)) {
+        if(!GUtility.Me.PProgress.IsGPTutorial) {
+            if(!string.IsNullOrEmpty(GUtility.Me.PMode.GridValues)) {
                 LoadNPopulateGrid();
             } else {
                 ResetValues(true);
@@ -332,26 +332,26 @@ public class GPLogic : Singleton<GPLogic> {
         }
 
         // Upeding last click time to show suggestion after 10 sec.
-        Singleton<Suggestion>.Me.lastClickNodeTime = Time.time;
+        Suggestion.Me.lastClickNodeTime = Time.time;
         // suggesion is active/need to give.
-        Singleton<Suggestion>.Me.isGiveSuggestion = true;
+        Suggestion.Me.isGiveSuggestion = true;
 
         isCheckedGameOver = false;
 
-        Singleton<GUtility>.Me.HideProgressDialog();
+        GUtility.Me.HideProgressDialog();
 
-        if(Singleton<GUtility>.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(true); // Show map if exists else skip
+        if(GUtility.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(true); // Show map if exists else skip
 
         GC.Collect();
         yield return Resources.UnloadUnusedAssets();
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.OpenGameplayMenu());
+        yield return StartCoroutine(MenuManager.Me.OpenGameplayMenu());
 
         IsTapAllow = true;
 
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Gameplay;
+        GUtility.Me.GameStatus = GamePlayState.Gameplay;
 
-        if(Singleton<GUtility>.Me.PProgress.IsGPTutorial) {
+        if(GUtility.Me.PProgress.IsGPTutorial) {
             StartCoroutine("StartTutorial");
         }
     }
@@ -361,17 +361,17 @@ public class GPLogic : Singleton<GPLogic> {
     /// twice while it waits.
     /// </summary>
     public IEnumerator MyGameOver() {
-        if(Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Gameover))
+        if(GUtility.Me.GameStatus.Equals(GamePlayState.Gameover))
             yield break;
 
         StartCoroutine(HideTutorial());
 
-        Singleton<MSOnPSManager>.Me.StopSpriteAnimation();
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Gameover;
+        MSOnPSManager.Me.StopSpriteAnimation();
+        GUtility.Me.GameStatus = GamePlayState.Gameover;
 
         Engine.GameEngine.CurrentLayer = Menus.Wait;
 
-        Singleton<OneShotSFXManager>.Me.Play(GameOverClip, false);
+        OneShotSFXManager.Me.Play(GameOverClip, false);
 
         PTimeScale = 0f;
 
@@ -381,9 +381,9 @@ public class GPLogic : Singleton<GPLogic> {
         // SetBestScore has read the final score.
         yield return StartCoroutine(Engine.GameEngine.Wait(2f));
 
-        StartCoroutine(Singleton<MenuManager>.Me.CloseCurMenu());
+        StartCoroutine(MenuManager.Me.CloseCurMenu());
 
-        if(Singleton<GUtility>.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(false);
+        if(GUtility.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(false);
 
         OnGameOverCalled();
 
@@ -397,57 +397,57 @@ public class GPLogic : Singleton<GPLogic> {
         SetBestScore();
         ResetValues(true);
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.OpenGameOverMenu());
+        yield return StartCoroutine(MenuManager.Me.OpenGameOverMenu());
 
         gameOverCount++;
         // gameOverCount is not saved, so ad and review intervals count only within this session. A
         // zero interval would throw here.
-        if(gameOverCount > 0 && gameOverCount % Singleton<GUtility>.Me.AdEveryGameOver == 0) {
-            SingletonWPrefeb<AdsMCG>.Me.ShowAds("GameOver");
+        if(gameOverCount > 0 && gameOverCount % GUtility.Me.AdEveryGameOver == 0) {
+            AdsMCG.Me.ShowAds("GameOver");
         }
 
-        if(gameOverCount > 0 && gameOverCount % Singleton<GUtility>.Me.ReviewAfterGame == 0) {
-            Singleton<GUtility>.Me.AskForReview(new ButtonEventArgs());
+        if(gameOverCount > 0 && gameOverCount % GUtility.Me.ReviewAfterGame == 0) {
+            GUtility.Me.AskForReview(new ButtonEventArgs());
         }
 
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     public void GameOver() {
-        if(Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Gameover))
+        if(GUtility.Me.GameStatus.Equals(GamePlayState.Gameover))
             return;
 
         StartCoroutine(MyGameOver());
     }
 
     public IEnumerator PauseGame(ButtonEventArgs args) {
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Pause;
+        GUtility.Me.GameStatus = GamePlayState.Pause;
         PTimeScale = 0f;
-        if(Singleton<GUtility>.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(false);
+        if(GUtility.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(false);
         Engine.GameEngine.PauseGame(false);
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.OpenPauseMenu());
+        yield return StartCoroutine(MenuManager.Me.OpenPauseMenu());
 
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
 
         if(!(args.Data.Equals("0")))
-            SingletonWPrefeb<AdsMCG>.Me.ShowAds("Pause");
+            AdsMCG.Me.ShowAds("Pause");
 
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     public IEnumerator ResumeGame(ButtonEventArgs args) {
         MyDebug.Log("Resume Called");
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.GoBack());
+        yield return StartCoroutine(MenuManager.Me.GoBack());
 
         yield return new WaitForEndOfFrame();
 
         PTimeScale = 1f;
         Engine.GameEngine.UnPauseGame();
-        if(Singleton<GUtility>.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(true);
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Gameplay;
+        if(GUtility.Me.IsMiniMapInGame) MapCam.gameObject.SetActive(true);
+        GUtility.Me.GameStatus = GamePlayState.Gameplay;
 
         MyDebug.Log("Resume Complete");
     }
@@ -459,42 +459,42 @@ public class GPLogic : Singleton<GPLogic> {
         }
 
         Engine.GameEngine.UnPauseGame();
-        if(Singleton<MenuManager>.Me.ActiveMenu.Equals(Menus.Pause)) {
-            yield return StartCoroutine(Singleton<MenuManager>.Me.CloseCurMenu());
-            Singleton<MenuManager>.Me.ActiveMenu = Menus.Gameplay;
+        if(MenuManager.Me.ActiveMenu.Equals(Menus.Pause)) {
+            yield return StartCoroutine(MenuManager.Me.CloseCurMenu());
+            MenuManager.Me.ActiveMenu = Menus.Gameplay;
         }
 
-        Singleton<MenuManager>.Me.LastMenuStack.Clear();
-        Singleton<MenuManager>.Me.LastMenuStack.Insert(0, Menus.MainMenu);
+        MenuManager.Me.LastMenuStack.Clear();
+        MenuManager.Me.LastMenuStack.Insert(0, Menus.MainMenu);
 
-        yield return StartCoroutine(Singleton<MenuManager>.Me.GoBack());
+        yield return StartCoroutine(MenuManager.Me.GoBack());
 
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     private void SetBestScore(bool isFromPause = false) {
-        if(Singleton<GUtility>.Me.IsModeBaseGame) {
-            score = Singleton<GUtility>.Me.PMode.Score;
-            bestScore = Singleton<GUtility>.Me.PMode.BestScore;
+        if(GUtility.Me.IsModeBaseGame) {
+            score = GUtility.Me.PMode.Score;
+            bestScore = GUtility.Me.PMode.BestScore;
         } else {
-            score = Singleton<GUtility>.Me.PProgress.Score;
-            bestScore = Singleton<GUtility>.Me.PProgress.BestScore;
+            score = GUtility.Me.PProgress.Score;
+            bestScore = GUtility.Me.PProgress.BestScore;
         }
 
-        Singleton<MenuManager>.Me.SetScoreOnDisplay(score);
+        MenuManager.Me.SetScoreOnDisplay(score);
 
         MyDebug.Log("Update score after Gameover");
 
         if(bestScore < score) { // Condition to play audio only once
             bestScore = score;
             MyDebug.Log("best score updated");
-            Singleton<GUtility>.Me.ReportScore(bestScore, 0); // Here i can report my updated score to game center
-            Singleton<OneShotSFXManager>.Me.Play(BestScoreClip, false);
+            GUtility.Me.ReportScore(bestScore, 0); // Here i can report my updated score to game center
+            OneShotSFXManager.Me.Play(BestScoreClip, false);
 
-            if(Singleton<GUtility>.Me.IsModeBaseGame) {
-                Singleton<GUtility>.Me.PMode.BestScore = bestScore;
+            if(GUtility.Me.IsModeBaseGame) {
+                GUtility.Me.PMode.BestScore = bestScore;
             } else {
-                Singleton<GUtility>.Me.PProgress.BestScore = bestScore;
+                GUtility.Me.PProgress.BestScore = bestScore;
             }
         }
     }
@@ -519,7 +519,7 @@ public class GPLogic : Singleton<GPLogic> {
     /// </summary>
     private void GenDataNSave() {
         // Dont save any more level if game is over, It will create problem when resuming.
-        if(Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Gameover)) return;
+        if(GUtility.Me.GameStatus.Equals(GamePlayState.Gameover)) return;
 
         string dataTosave = string.Empty;
 
@@ -538,12 +538,12 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private void SaveData(string data2Save) {
-        if(Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Gameover)) return;
-        if(Singleton<GUtility>.Me.PProgress.IsGPTutorial) return; // No save on tutorial
+        if(GUtility.Me.GameStatus.Equals(GamePlayState.Gameover)) return;
+        if(GUtility.Me.PProgress.IsGPTutorial) return; // No save on tutorial
 
         string prevGridValues = string.Empty;
-        if(Singleton<GUtility>.Me.PMode.Undos.Count > 0) {
-            prevGridValues = Singleton<GUtility>.Me.PMode.Undos[0].LastBoard;
+        if(GUtility.Me.PMode.Undos.Count > 0) {
+            prevGridValues = GUtility.Me.PMode.Undos[0].LastBoard;
         }
 
         // An undo entry is pushed only when the board really changed, so re-saving an unchanged
@@ -552,12 +552,12 @@ public class GPLogic : Singleton<GPLogic> {
             SetUndo(data2Save);
         }
 
-        Singleton<GUtility>.Me.PMode.GridValues = data2Save;
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.PMode.GridValues = data2Save;
+        GUtility.Me.SavePProgres();
     }
 
     private bool LoadNPopulateGrid() {
-        string boardData = Singleton<GUtility>.Me.PMode.GridValues;
+        string boardData = GUtility.Me.PMode.GridValues;
         return FillGridWithSavedData(boardData);
     }
 
@@ -602,17 +602,17 @@ public class GPLogic : Singleton<GPLogic> {
     private void SetUndo(string boardData) {
         UndoData data = new UndoData();
         data.LastBoard = boardData;
-        Singleton<GUtility>.Me.PMode.Undos.Insert(0, data);
-        int undoRemover = Singleton<GUtility>.Me.EMode.MaxUndoStep + 1;
-        if(Singleton<GUtility>.Me.PMode.Undos.Count > undoRemover) {
-            for(int i = Singleton<GUtility>.Me.PMode.Undos.Count - 1; i > undoRemover - 1; i--) {
-                Singleton<GUtility>.Me.PMode.Undos.RemoveAt(i);
+        GUtility.Me.PMode.Undos.Insert(0, data);
+        int undoRemover = GUtility.Me.EMode.MaxUndoStep + 1;
+        if(GUtility.Me.PMode.Undos.Count > undoRemover) {
+            for(int i = GUtility.Me.PMode.Undos.Count - 1; i > undoRemover - 1; i--) {
+                GUtility.Me.PMode.Undos.RemoveAt(i);
             }
         }
     }
 
     private void ClearUndo() {
-        Singleton<GUtility>.Me.PMode.Undos.Clear();
+        GUtility.Me.PMode.Undos.Clear();
     }
 
     private int m_selectedNumber = -1;
@@ -732,9 +732,9 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     public void CreateGrid() {
-        grid.size = Singleton<GUtility>.Me.EMode.GridSize;
-        grid._space = Singleton<GUtility>.Me.EMode.SpaceB2Node;
-        grid._scale = Singleton<GUtility>.Me.EMode.NodeScale;
+        grid.size = GUtility.Me.EMode.GridSize;
+        grid._space = GUtility.Me.EMode.SpaceB2Node;
+        grid._scale = GUtility.Me.EMode.NodeScale;
         MyDebug.Log("Craeting grid of " + grid.size.x + " - " + grid.size.y);
 
         grid.Rebuild();
@@ -892,9 +892,9 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private void StopSuggstion() {
-        if(Singleton<Suggestion>.Me.isSuggestionActive) {
-            Singleton<Suggestion>.Me.isSuggestionActive = false;
-            Singleton<Suggestion>.Me.lastClickNodeTime = Time.time;
+        if(Suggestion.Me.isSuggestionActive) {
+            Suggestion.Me.isSuggestionActive = false;
+            Suggestion.Me.lastClickNodeTime = Time.time;
         }
     }
 
@@ -903,7 +903,7 @@ public class GPLogic : Singleton<GPLogic> {
         // These early returns set the precedence: wait for the tutorial, then the right node, then
         // the right step type, then hint mode. Swap mode is checked before IsTapAllow, so swap
         // selection still works while taps are blocked.
-        if(Singleton<GUtility>.Me.PProgress.IsGPTutorial && !isTutorialStarted) {
+        if(GUtility.Me.PProgress.IsGPTutorial && !isTutorialStarted) {
             MyDebug.Log(((Node)node).name + " OnNodeClick - return for waiting for tutorial");
             return;
         }
@@ -926,9 +926,9 @@ public class GPLogic : Singleton<GPLogic> {
             return;
         }
 
-        if(isTutorialStarted && Singleton<GUtility>.Me.PProgress.IsGPTutorial) {
+        if(isTutorialStarted && GUtility.Me.PProgress.IsGPTutorial) {
             StopHand();
-            Singleton<PopupManager>.Me.HidePopup();
+            PopupManager.Me.HidePopup();
         }
 
         if(IsSwapPowerOn) {
@@ -997,14 +997,14 @@ public class GPLogic : Singleton<GPLogic> {
             CheckForGameOver();
         }
 
-        if(isTutorialStarted && Singleton<GUtility>.Me.PProgress.IsGPTutorial) {
+        if(isTutorialStarted && GUtility.Me.PProgress.IsGPTutorial) {
             CommandManager.FireCommand(new CallFunctionCommand(GotoNextStep));
         }
     }
 
     public IEnumerator OnNodeLongPress(Node node) {
 
-        if(Singleton<GUtility>.Me.PProgress.IsGPTutorial && !isTutorialStarted) {
+        if(GUtility.Me.PProgress.IsGPTutorial && !isTutorialStarted) {
             Debug.Log("Waiting for tutorial start");
             yield break;
         }
@@ -1031,7 +1031,7 @@ public class GPLogic : Singleton<GPLogic> {
             }
         }
 
-        if(isTutorialStarted && Singleton<GUtility>.Me.PProgress.IsGPTutorial) StopHand();
+        if(isTutorialStarted && GUtility.Me.PProgress.IsGPTutorial) StopHand();
 
         // Sort The Finger-connected Neighbour Node Number In A Array
         List<Node> neighboursNode = GetSameNodeByRecursion(node, new List<Node>());
@@ -1042,7 +1042,7 @@ public class GPLogic : Singleton<GPLogic> {
 
             int popScore = ScoreCalculator(node.score, neighboursNode.Count - 1);
             CommandManager.FireInstantCommand(new ScoreHintBubbleCommand() {
-                StartPos = node.transform.position + new Vector3(0, Singleton<GUtility>.Me.EMode.NodeScale.y * 1, -2f),
+                StartPos = node.transform.position + new Vector3(0, GUtility.Me.EMode.NodeScale.y * 1, -2f),
                 EndPos = new Vector3(0, 3, 0),
                 ValueOfHint = popScore,
                 ColorToAdd = Color.white,
@@ -1053,8 +1053,8 @@ public class GPLogic : Singleton<GPLogic> {
 
             if(IsHintHelpOn) {
 
-                Singleton<PopupManager>.Me.HidePopup();
-                Singleton<GUtility>.Me.PProgress.IsHintHelp = false;
+                PopupManager.Me.HidePopup();
+                GUtility.Me.PProgress.IsHintHelp = false;
                 IsHintHelpOn = false;
                 StopHand();
             }
@@ -1122,12 +1122,12 @@ public class GPLogic : Singleton<GPLogic> {
             bool cellsAvailToRemove = CheckCellsAvailForRemove(true);
             // The price shown is always twice the stored last cost, and each use doubles the
             // stored value, so successive uses cost twice as much each time.
-            int removeCellCost = Singleton<GUtility>.Me.PMode.LastRemoveTileCost * 2;
+            int removeCellCost = GUtility.Me.PMode.LastRemoveTileCost * 2;
 
-            if(cellsAvailToRemove && Singleton<GUtility>.Me.PProgress.Coins >= removeCellCost) {
+            if(cellsAvailToRemove && GUtility.Me.PProgress.Coins >= removeCellCost) {
                 isCheckedGameOver = true;
-                cost = (Singleton<GUtility>.Me.PMode.LastRemoveTileCost * 2).ToString("n0", Singleton<GUtility>.Me.Locale);
-                SingletonAuto<PopupMessages>.Me.PowerUseBeforeGameOver(cost, Singleton<GUtility>.Me.EMode.RemoveTileCount);
+                cost = (GUtility.Me.PMode.LastRemoveTileCost * 2).ToString("n0", GUtility.Me.Locale);
+                PopupMessages.Me.PowerUseBeforeGameOver(cost, GUtility.Me.EMode.RemoveTileCount);
             } else {
                 MyDebug.Log("cellsAvailToRemove: " + cellsAvailToRemove + ", removeCellCost: " + removeCellCost);
                 GameOver();
@@ -1136,7 +1136,7 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private IEnumerator ShakeObject(Transform t, float time) {
-        Singleton<OneShotSFXManager>.Me.Play(NoMatchClip, false);
+        OneShotSFXManager.Me.Play(NoMatchClip, false);
 
         float _time = 0.0f;
         float rate = 1.0f / time;
@@ -1189,10 +1189,10 @@ public class GPLogic : Singleton<GPLogic> {
         m_numberInfo = numberInfo.ToList();
 
         int curScore = 0;
-        if(Singleton<GUtility>.Me.IsModeBaseGame) {
-            curScore = Singleton<GUtility>.Me.PMode.Score;
+        if(GUtility.Me.IsModeBaseGame) {
+            curScore = GUtility.Me.PMode.Score;
         } else {
-            curScore = Singleton<GUtility>.Me.PProgress.Score;
+            curScore = GUtility.Me.PProgress.Score;
         }
 
         // Above 1024 points the bag gains one 32, and above 2048 one 64 as well. The check runs
@@ -1222,7 +1222,7 @@ public class GPLogic : Singleton<GPLogic> {
     /// <returns>The match node for suggestion.</returns>
     public List<List<Node>> GetMatchingNodeForSuggestion() {
         // We should not found record on gameover, in progress moves
-        if(!Singleton<GPLogic>.Me.IsTapAllow) {
+        if(!GPLogic.Me.IsTapAllow) {
             return null;
         }
 
@@ -1232,12 +1232,12 @@ public class GPLogic : Singleton<GPLogic> {
         totalMatching = new List<List<Node>>();
 
         Node n;
-        for(int x = 0; x < Singleton<GPLogic>.Me.grid.maxRow; x++) {
-            for(int y = 0; y < Singleton<GPLogic>.Me.grid.maxColumn; y++) {
-                n = Singleton<GPLogic>.Me.GetNode(new GridIndex(x, y));
+        for(int x = 0; x < GPLogic.Me.grid.maxRow; x++) {
+            for(int y = 0; y < GPLogic.Me.grid.maxColumn; y++) {
+                n = GPLogic.Me.GetNode(new GridIndex(x, y));
                 if(n != null) {
                     oneTimeMatching = new List<Node>();
-                    oneTimeMatching = Singleton<GPLogic>.Me.GetSameNodeByRecursion(n, oneTimeMatching); // Need to check how many neiber have same number
+                    oneTimeMatching = GPLogic.Me.GetSameNodeByRecursion(n, oneTimeMatching); // Need to check how many neiber have same number
                     if(oneTimeMatching.Count > 1) {
                         totalMatching.Add(oneTimeMatching);
                     }
@@ -1300,20 +1300,20 @@ public class GPLogic : Singleton<GPLogic> {
             yield break;
         }
 
-        Singleton<PopupManager>.Me.HidePopup();
+        PopupManager.Me.HidePopup();
         curTutStep = tutorialSteps[tutStepIdx];
         float autohide = curTutStep.HideMessageAfter;
 
         if(tutStepIdx > 0) {
-            iTween.Stop(Singleton<MenuManager>.Me.Hand.gameObject);
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.linear));
+            iTween.Stop(MenuManager.Me.Hand.gameObject);
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.linear));
             yield return new WaitForSeconds(0.34f);
         } else {
             yield return new WaitForSeconds(0.14f);
         }
 
         if(!string.IsNullOrEmpty(curTutStep.Message2Show)) {
-            Singleton<PopupManager>.Me.ShowPopup(curTutStep.Message2Show, ButtonSchemes.None, PopupLocations.Top, autohide, curTutStep.CharSize);
+            PopupManager.Me.ShowPopup(curTutStep.Message2Show, ButtonSchemes.None, PopupLocations.Top, autohide, curTutStep.CharSize);
         }
 
         Node hc = GetNode(curTutStep.Node4Step);
@@ -1329,16 +1329,16 @@ public class GPLogic : Singleton<GPLogic> {
         MyDebug.Log("Stop Hand Called");
         if(ch != null) StopCoroutine(ch);
 
-        iTween.Stop(Singleton<MenuManager>.Me.Hand.gameObject, true);
-        iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.linear));
+        iTween.Stop(MenuManager.Me.Hand.gameObject, true);
+        iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.linear));
     }
 
     public void ShowHintHelp(Node node) { // For Hint Help
         hintHelpIndex = node.cell.index;
         IsHintHelpOn = true;
-        Singleton<PopupManager>.Me.ShowPopup("Click and hold for while\nto know projected\nscore for the number\nand connected chain", ButtonSchemes.None, PopupLocations.Top, -1f, 0.011);
+        PopupManager.Me.ShowPopup("Click and hold for while\nto know projected\nscore for the number\nand connected chain", ButtonSchemes.None, PopupLocations.Top, -1f, 0.011);
         Vector3 hpos = node.transform.position + new Vector3(0.2f, -0.3f, 0);
-        Singleton<MenuManager>.Me.Hand.gameObject.SetActive(true);
+        MenuManager.Me.Hand.gameObject.SetActive(true);
         ch = StartCoroutine(ClickHelp(hpos));
     }
 
@@ -1348,9 +1348,9 @@ public class GPLogic : Singleton<GPLogic> {
 
         // Starts at -1 so the first TutorialNextStep moves to step 0.
         tutStepIdx = -1;
-        Singleton<MenuManager>.Me.Hand.gameObject.SetActive(true);
-        Singleton<GUtility>.Me.ChangeCam(Singleton<MenuManager>.Me.Hand.gameObject, HUDCam, GPCam);
-        SingletonAuto<PopupMessages>.Me.TutorialStartMessage();
+        MenuManager.Me.Hand.gameObject.SetActive(true);
+        GUtility.Me.ChangeCam(MenuManager.Me.Hand.gameObject, HUDCam, GPCam);
+        PopupMessages.Me.TutorialStartMessage();
 
         yield return StartCoroutine(Engine.GameEngine.Wait(3f));
         isTutorialStarted = true;
@@ -1364,12 +1364,12 @@ public class GPLogic : Singleton<GPLogic> {
         StartCoroutine("HideTutorial");
         yield return StartCoroutine(Engine.GameEngine.Wait(2f));
 
-        SingletonAuto<PopupMessages>.Me.TutorailCompleteMessage();
-        Singleton<GUtility>.Me.PProgress.IsGPTutorial = false;
+        PopupMessages.Me.TutorailCompleteMessage();
+        GUtility.Me.PProgress.IsGPTutorial = false;
         isTutorialStarted = false;
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
 
-        Singleton<MenuManager>.Me.ShowGameplayBannerAds();
+        MenuManager.Me.ShowGameplayBannerAds();
     }
 
     private IEnumerator HideTutorial() {
@@ -1384,38 +1384,38 @@ public class GPLogic : Singleton<GPLogic> {
 
         iTween.Stop(GPHelpParent);
         iTween.ScaleTo(GPHelpParent, iTween.Hash("x", 0, "y", 0, "time", 0.1f, "easeType", iTween.EaseType.linear));
-        iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.1f, "islocal", true, "ignoretimescale", true, "easeType", iTween.EaseType.linear));
+        iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.1f, "islocal", true, "ignoretimescale", true, "easeType", iTween.EaseType.linear));
 
         // Waits out the 0.1s scale-downs before deactivating, so the hand and help panel shrink
         // visibly.
         yield return StartCoroutine(Engine.GameEngine.Wait(0.1f));
 
-        iTween.Stop(Singleton<MenuManager>.Me.Hand.gameObject);
+        iTween.Stop(MenuManager.Me.Hand.gameObject);
 
-        Singleton<MenuManager>.Me.Hand.gameObject.SetActive(false);
+        MenuManager.Me.Hand.gameObject.SetActive(false);
         GPHelpParent.SetActive(false);
     }
 
     private IEnumerator ClickHelp(Vector3 targetPos) {
-        Singleton<MenuManager>.Me.Hand.position = targetPos + new Vector3(0, 0, -1f);
+        MenuManager.Me.Hand.position = targetPos + new Vector3(0, 0, -1f);
         while(true) {
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("time", 0.3f, "scale", Vector3.one));
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("time", 0.3f, "scale", Vector3.one));
             yield return new WaitForSeconds(0.31f);
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one * 0.8f));
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one * 0.8f));
             yield return new WaitForSeconds(0.5f);
         }
     }
 
     private IEnumerator DoubleClickHelp(Vector3 targetPos) {
-        Singleton<MenuManager>.Me.Hand.position = targetPos + new Vector3(0, 0, -1f);
+        MenuManager.Me.Hand.position = targetPos + new Vector3(0, 0, -1f);
         while(true) {
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("time", 0.3f, "scale", Vector3.one * 1.2f));
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("time", 0.3f, "scale", Vector3.one * 1.2f));
             yield return new WaitForSeconds(0.31f);
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one));
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one));
             yield return new WaitForSeconds(0.1f);
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one * 1.2f));
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one * 1.2f));
             yield return new WaitForSeconds(0.1f);
-            iTween.ScaleTo(Singleton<MenuManager>.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one));
+            iTween.ScaleTo(MenuManager.Me.Hand.gameObject, iTween.Hash("time", 0.1f, "scale", Vector3.one));
             yield return new WaitForSeconds(0.5f);
         }
     }
@@ -1428,9 +1428,9 @@ public class GPLogic : Singleton<GPLogic> {
     private void MakeRTileString(bool isForPower = false) {
         rtiles = string.Empty;
         if(!isForPower) {
-            Singleton<GUtility>.Me.EMode.RemoveableTiles.ForEach((int o) => { rtiles = rtiles + o + ", "; });
+            GUtility.Me.EMode.RemoveableTiles.ForEach((int o) => { rtiles = rtiles + o + ", "; });
         } else {
-            Singleton<GUtility>.Me.EMode.RemoveableTilesPower.ForEach((int o) => { rtiles = rtiles + o + ", "; });
+            GUtility.Me.EMode.RemoveableTilesPower.ForEach((int o) => { rtiles = rtiles + o + ", "; });
         }
 
         rtiles = rtiles.Trim();
@@ -1446,11 +1446,11 @@ public class GPLogic : Singleton<GPLogic> {
                 }
                 // Because if we recursivly calling it then it will bring all removable tiles.
                 if(!isForPower) {
-                    if(Singleton<GUtility>.Me.EMode.RemoveableTiles.Contains(nodes[r, c].score)) {
+                    if(GUtility.Me.EMode.RemoveableTiles.Contains(nodes[r, c].score)) {
                         availCells.Add(nodes[r, c]);
                     }
                 } else {
-                    if(Singleton<GUtility>.Me.EMode.RemoveableTilesPower.Contains(nodes[r, c].score)) {
+                    if(GUtility.Me.EMode.RemoveableTilesPower.Contains(nodes[r, c].score)) {
                         availCells.Add(nodes[r, c]);
                     }
                 }
@@ -1464,7 +1464,7 @@ public class GPLogic : Singleton<GPLogic> {
 
         // Fewer candidates than RemoveTileCount gives false and empties the list, so ClearFewTiles
         // never runs against a stale list.
-        if(clearableTiles.Count < Singleton<GUtility>.Me.EMode.RemoveTileCount) {
+        if(clearableTiles.Count < GUtility.Me.EMode.RemoveTileCount) {
             clearableTiles.Clear(); // Dont need any more so just make it ready for new / Or maybe unlocked
             return false;
         }
@@ -1473,27 +1473,27 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private IEnumerator ShowRemovePower(ButtonEventArgs args) {
-        if(Singleton<GUtility>.Me.EMode.IsMultiplayer || isTutorialStarted) yield break;
+        if(GUtility.Me.EMode.IsMultiplayer || isTutorialStarted) yield break;
 
         StopSuggstion(); // Stop suggestion before showing power
 
         if(!CheckCellsAvailForRemove()) {
             MakeRTileString();
-            SingletonAuto<PopupMessages>.Me.NotEnoughTileToRemove(rtiles);
+            PopupMessages.Me.NotEnoughTileToRemove(rtiles);
             yield break;
         }
 
-        cost = (Singleton<GUtility>.Me.PMode.LastRemoveTileCost * 2).ToString("n0", Singleton<GUtility>.Me.Locale);
+        cost = (GUtility.Me.PMode.LastRemoveTileCost * 2).ToString("n0", GUtility.Me.Locale);
 
-        popupTitle = string.Format(rTilePowerTitle, Singleton<GUtility>.Me.EMode.RemoveTileCount);
-        SingletonAuto<PopupMessages>.Me.RemoveCellPowerMessage(popupTitle, cost, Singleton<GUtility>.Me.EMode.RemoveTileCount);
+        popupTitle = string.Format(rTilePowerTitle, GUtility.Me.EMode.RemoveTileCount);
+        PopupMessages.Me.RemoveCellPowerMessage(popupTitle, cost, GUtility.Me.EMode.RemoveTileCount);
     }
 
     private void UseRemoveTilePower() {
-        if(Singleton<GUtility>.Me.PProgress.Coins < Singleton<GUtility>.Me.PMode.LastRemoveTileCost * 2) {
-            Singleton<GUtility>.Me.StoreVia = StoreOrigan.RemoveCellPower;
-            Singleton<GUtility>.Me.NotEnoughCoin();
-            MyDebug.Log("Alert Change " + Singleton<GUtility>.Me.Alert + "Remove cells Power");
+        if(GUtility.Me.PProgress.Coins < GUtility.Me.PMode.LastRemoveTileCost * 2) {
+            GUtility.Me.StoreVia = StoreOrigan.RemoveCellPower;
+            GUtility.Me.NotEnoughCoin();
+            MyDebug.Log("Alert Change " + GUtility.Me.Alert + "Remove cells Power");
         } else {
             ClearFewTiles();
         }
@@ -1501,21 +1501,21 @@ public class GPLogic : Singleton<GPLogic> {
 
     private void ClearFewTiles() {
         MyDebug.Log("Remove Few Cells Called");
-        Singleton<MenuManager>.Me.ShowGameplayBannerAds();
+        MenuManager.Me.ShowGameplayBannerAds();
 
         CommandManager.FireCommand(new DisableInputCommand());
 
         CommandManager.FireCommand(new CallFunctionCommand(StopSuggstion));
 
-        Singleton<GUtility>.Me.AddInCoin(Singleton<GUtility>.Me.PMode.LastRemoveTileCost * -2);
-        Singleton<GUtility>.Me.PMode.LastRemoveTileCost *= 2;
+        GUtility.Me.AddInCoin(GUtility.Me.PMode.LastRemoveTileCost * -2);
+        GUtility.Me.PMode.LastRemoveTileCost *= 2;
 
         // Select random cells to remove
         List<Node> cellToRemove = new List<Node>();
         int selCount = 0;
         // Picks distinct random cells by retrying duplicates. It ends only because the list holds
         // at least RemoveTileCount entries.
-        while(selCount < Singleton<GUtility>.Me.EMode.RemoveTileCount) {
+        while(selCount < GUtility.Me.EMode.RemoveTileCount) {
             int x = UnityEngine.Random.Range(0, clearableTiles.Count);
             if(cellToRemove.Contains(clearableTiles[x])) continue;
             cellToRemove.Add(clearableTiles[x]);
@@ -1530,7 +1530,7 @@ public class GPLogic : Singleton<GPLogic> {
             RemoveNode(cellToRemove[i].index);
         }
 
-        Singleton<OneShotSFXManager>.Me.Play(NodeRemoveClip, false);
+        OneShotSFXManager.Me.Play(NodeRemoveClip, false);
         CommandManager.FireCommand(new RemoveNodesParticlesCommand() { cells = emptyCells });
 
         CommandManager.FireCommand(new MoveUpperNodeToEmptySpace() { emptySpaceNode = emptyCells });
@@ -1549,36 +1549,36 @@ public class GPLogic : Singleton<GPLogic> {
 
     private void ShowSwapPower() {
 
-        if(Singleton<GUtility>.Me.EMode.IsMultiplayer || isTutorialStarted) return;
+        if(GUtility.Me.EMode.IsMultiplayer || isTutorialStarted) return;
 
         StopSuggstion(); // Stop suggestion before showing power
 
-        cost = (Singleton<GUtility>.Me.PMode.LastSwapTileCost * 2).ToString("n0", Singleton<GUtility>.Me.Locale);
-        SingletonAuto<PopupMessages>.Me.SwapCellPowerMessage(cost);
+        cost = (GUtility.Me.PMode.LastSwapTileCost * 2).ToString("n0", GUtility.Me.Locale);
+        PopupMessages.Me.SwapCellPowerMessage(cost);
     }
 
     private void CheckSwapPower() {
-        if(Singleton<GUtility>.Me.PProgress.Coins < Singleton<GUtility>.Me.PMode.LastSwapTileCost * 2) {
-            Singleton<GUtility>.Me.StoreVia = StoreOrigan.SwapCellPower;
-            Singleton<GUtility>.Me.NotEnoughCoin();
-            MyDebug.Log("Alert Change " + Singleton<GUtility>.Me.Alert + "Switch Cell Power");
+        if(GUtility.Me.PProgress.Coins < GUtility.Me.PMode.LastSwapTileCost * 2) {
+            GUtility.Me.StoreVia = StoreOrigan.SwapCellPower;
+            GUtility.Me.NotEnoughCoin();
+            MyDebug.Log("Alert Change " + GUtility.Me.Alert + "Switch Cell Power");
         } else {
             StartSwapPower();
         }
     }
 
     private void StartSwapPower() {
-        SingletonWPrefeb<AdsMCG>.Me.HideBannerAds();
+        AdsMCG.Me.HideBannerAds();
 
-        Singleton<Suggestion>.Me.isGiveSuggestion = false;
+        Suggestion.Me.isGiveSuggestion = false;
 
         // Coins are taken and the price doubled when swap mode starts, before any cell is chosen.
-        Singleton<GUtility>.Me.AddInCoin(Singleton<GUtility>.Me.PMode.LastSwapTileCost * -2);
-        Singleton<GUtility>.Me.PMode.LastSwapTileCost *= 2;
+        GUtility.Me.AddInCoin(GUtility.Me.PMode.LastSwapTileCost * -2);
+        GUtility.Me.PMode.LastSwapTileCost *= 2;
 
         cellToSwap = new List<GridIndex>();
         StopSuggstion();
-        SingletonAuto<PopupMessages>.Me.SwapPowerSelectFirstCellMessage();
+        PopupMessages.Me.SwapPowerSelectFirstCellMessage();
 
         IsSwapPowerOn = true;
     }
@@ -1588,7 +1588,7 @@ public class GPLogic : Singleton<GPLogic> {
         IsTapAllow = false;
         CommandManager.FireCommand(new CallFunctionCommand(StopSuggstion));
 
-        Singleton<MenuManager>.Me.ShowGameplayBannerAds();
+        MenuManager.Me.ShowGameplayBannerAds();
 
         GameObject g = ObjectPoolManager.GetPrefab(2);
 
@@ -1606,7 +1606,7 @@ public class GPLogic : Singleton<GPLogic> {
         swapTileTrail01 = ObjectPoolManager.Spawn(g, n1.transform, new Vector3(0, 0, -1));
         swapTileTrail02 = ObjectPoolManager.Spawn(g, n2.transform, new Vector3(0, 0, -1));
 
-        Singleton<OneShotSFXManager>.Me.Play(NodeSwapClip, false);
+        OneShotSFXManager.Me.Play(NodeSwapClip, false);
 
         iTween.MoveTo(n1.gameObject,
             iTween.Hash("x", sPoint.x, "y", sPoint.y, "time", 0.5f, "isLocal", true, "easeType", iTween.EaseType.linear));
@@ -1632,13 +1632,13 @@ public class GPLogic : Singleton<GPLogic> {
         IsSwapPowerOn = false;
         cellToSwap = new List<GridIndex>(); // recreating index for next time use
 
-        Singleton<MenuManager>.Me.ShowGameplayBannerAds();
+        MenuManager.Me.ShowGameplayBannerAds();
 
         yield return new WaitForSeconds(0.2f);
         IsTapAllow = true;
 
-        Singleton<Suggestion>.Me.isGiveSuggestion = true;
-        Singleton<Suggestion>.Me.lastClickNodeTime = Time.time;
+        Suggestion.Me.isGiveSuggestion = true;
+        Suggestion.Me.lastClickNodeTime = Time.time;
 
         GenDataNSave();
         StopSuggstion();
@@ -1648,7 +1648,7 @@ public class GPLogic : Singleton<GPLogic> {
 
     private void SwapPowerUP(GridIndex index) {
         Node ee4SelectedTile = GetNode(index);
-        SingletonWPrefeb<AdsMCG>.Me.HideBannerAds();
+        AdsMCG.Me.HideBannerAds();
 
         // First tap picks a cell, tapping it again cancels, and a different cell as second tap
         // starts the swap.
@@ -1659,7 +1659,7 @@ public class GPLogic : Singleton<GPLogic> {
 
             ee4SelectedTile.Pump();
 
-            SingletonAuto<PopupMessages>.Me.SwapPowerSelectSecondCellMessage();
+            PopupMessages.Me.SwapPowerSelectSecondCellMessage();
 
             swapTileSelect01 = ObjectPoolManager.Spawn(ObjectPoolManager.GetPrefab(1), ee4SelectedTile.transform, new UnityEngine.Vector3(0, 0, -1));
             swapTileSelect01.layer = 8;
@@ -1669,7 +1669,7 @@ public class GPLogic : Singleton<GPLogic> {
                     MyDebug.Log("First Cell removed");
                     cellToSwap.RemoveAt(0);
                     if(swapTileSelect01) UnityEngine.Object.Destroy(swapTileSelect01);
-                    SingletonAuto<PopupMessages>.Me.SwapPowerSelectFirstCellMessage();
+                    PopupMessages.Me.SwapPowerSelectFirstCellMessage();
 
                     ee4SelectedTile.ResetScale(true);
                 } else if(!cellToSwap[0].Equals(index)) {
@@ -1678,7 +1678,7 @@ public class GPLogic : Singleton<GPLogic> {
                     cellToSwap.Add(index);
 
                     // hide text
-                    Singleton<PopupManager>.Me.HidePopup();
+                    PopupManager.Me.HidePopup();
 
                     ee4SelectedTile.Pump();
                 }
@@ -1700,16 +1700,16 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private void FreeCashSucessEListner(string currency, long amount) {
-        Singleton<GUtility>.Me.AddInCoin((int)amount);
+        GUtility.Me.AddInCoin((int)amount);
     }
 
     private void InAppSucessfullEListner(string inAppID) {
-        Singleton<GUtility>.Me.Alert = AlertType.None;
+        GUtility.Me.Alert = AlertType.None;
 
-        MyDebug.Log("Alert Change " + Singleton<GUtility>.Me.Alert + " InApp Scuess: " + inAppID);
+        MyDebug.Log("Alert Change " + GUtility.Me.Alert + " InApp Scuess: " + inAppID);
 
         // Only a coin pack bought from a power prompt reopens that power's offer.
-        if(inAppID.Contains("coinpack") && Singleton<GUtility>.Me.StoreVia.ToString().Contains("Power"))
+        if(inAppID.Contains("coinpack") && GUtility.Me.StoreVia.ToString().Contains("Power"))
             StartCoroutine(CheckEnoughCoin4Power());
     }
 
@@ -1718,72 +1718,72 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private IEnumerator CheckEnoughCoin4Power() {
-        if(Singleton<GUtility>.Me.StoreVia.ToString().Contains("Power")) {
+        if(GUtility.Me.StoreVia.ToString().Contains("Power")) {
             yield return new WaitForSeconds(0f);
             int powerCost = 0; string power = string.Empty;
-            if(Singleton<GUtility>.Me.StoreVia.Equals(StoreOrigan.RemoveCellPower)) {
-                powerCost = Singleton<GUtility>.Me.PMode.LastRemoveTileCost * 2;
+            if(GUtility.Me.StoreVia.Equals(StoreOrigan.RemoveCellPower)) {
+                powerCost = GUtility.Me.PMode.LastRemoveTileCost * 2;
                 power = "remove cells";
-            } else if(Singleton<GUtility>.Me.StoreVia.Equals(StoreOrigan.SwapCellPower)) {
-                powerCost = Singleton<GUtility>.Me.PMode.LastSwapTileCost * 2;
+            } else if(GUtility.Me.StoreVia.Equals(StoreOrigan.SwapCellPower)) {
+                powerCost = GUtility.Me.PMode.LastSwapTileCost * 2;
                 power = "swap cell";
-            } else if(Singleton<GUtility>.Me.StoreVia.Equals(StoreOrigan.UndoPower)) {
-                powerCost = Singleton<GUtility>.Me.PMode.LastUndoCost * 2;
+            } else if(GUtility.Me.StoreVia.Equals(StoreOrigan.UndoPower)) {
+                powerCost = GUtility.Me.PMode.LastUndoCost * 2;
                 power = "undo";
             }
 
-            if(Singleton<GUtility>.Me.PProgress.Coins < powerCost) {
-                SingletonAuto<PopupMessages>.Me.StillNotEnoughCoinForPowerMessage();
+            if(GUtility.Me.PProgress.Coins < powerCost) {
+                PopupMessages.Me.StillNotEnoughCoinForPowerMessage();
             } else {
-                Singleton<GUtility>.Me.Alert = AlertType.Continue4Power;
-                MyDebug.Log("Alert Change " + Singleton<GUtility>.Me.Alert + " Check Enoungh Coin");
-                SingletonAuto<PopupMessages>.Me.EnoughCoinToUsePowerMessage(power);
+                GUtility.Me.Alert = AlertType.Continue4Power;
+                MyDebug.Log("Alert Change " + GUtility.Me.Alert + " Check Enoungh Coin");
+                PopupMessages.Me.EnoughCoinToUsePowerMessage(power);
             }
         }
     }
 
     private IEnumerator ExecuteContinue4Power(string button) {
-        if(button.Equals("yes") && Singleton<GUtility>.Me.StoreVia.Equals(StoreOrigan.RemoveCellPower)) {
+        if(button.Equals("yes") && GUtility.Me.StoreVia.Equals(StoreOrigan.RemoveCellPower)) {
             yield return StartCoroutine(Engine.GameEngine.Wait(0f));
             MyDebug.Log("Using Remove cell Power when returning from store");
             ClearFewTiles();
-        } else if(button.Equals("yes") && Singleton<GUtility>.Me.StoreVia.Equals(StoreOrigan.SwapCellPower)) {
+        } else if(button.Equals("yes") && GUtility.Me.StoreVia.Equals(StoreOrigan.SwapCellPower)) {
             yield return StartCoroutine(Engine.GameEngine.Wait(0f));
             MyDebug.Log("Using Swap cell Power when returning from store");
             StartSwapPower();
         }
 
-        Singleton<GUtility>.Me.Alert = AlertType.None;
-        Singleton<GUtility>.Me.StoreVia = StoreOrigan.None;
+        GUtility.Me.Alert = AlertType.None;
+        GUtility.Me.StoreVia = StoreOrigan.None;
     }
 
     private IEnumerator PopupClickRevived(string button) {
-        MyDebug.Log("Popup Button Clicked: " + button + " - AlertType: " + Singleton<GUtility>.Me.Alert);
-        if(!Singleton<GUtility>.Me.Alert.Equals(AlertType.None)) {
-            switch(Singleton<GUtility>.Me.Alert) {
+        MyDebug.Log("Popup Button Clicked: " + button + " - AlertType: " + GUtility.Me.Alert);
+        if(!GUtility.Me.Alert.Equals(AlertType.None)) {
+            switch(GUtility.Me.Alert) {
                 case AlertType.NotEnoughCoin:
                     Engine.GameEngine.CurrentLayer = Menus.Gameplay;
                     if(button.Equals("yes")) {
-                        SingletonAuto<NotificationCentre>.Me.PostNotification(new Engine.Notification(this, "OpenStoreMenu", new ButtonEventArgs()));
+                        NotificationCentre.Me.PostNotification(new Engine.Notification(this, "OpenStoreMenu", new ButtonEventArgs()));
                     } else {
-                        Singleton<GUtility>.Me.StoreVia = StoreOrigan.None;
+                        GUtility.Me.StoreVia = StoreOrigan.None;
                     }
                     break;
                 case AlertType.Continue4Power:
-                    yield return StartCoroutine(Singleton<MenuManager>.Me.GoBack());
+                    yield return StartCoroutine(MenuManager.Me.GoBack());
                     yield return StartCoroutine(Engine.GameEngine.Wait(0.04f));
                     StartCoroutine(ExecuteContinue4Power(button));
                     break;
             }
 
-            Singleton<GUtility>.Me.Alert = AlertType.None;
-            MyDebug.Log("Alert Change " + Singleton<GUtility>.Me.Alert + ", Aleart Click end");
+            GUtility.Me.Alert = AlertType.None;
+            MyDebug.Log("Alert Change " + GUtility.Me.Alert + ", Aleart Click end");
         }
 
-        MyDebug.Log("button " + button + ", PopupType: " + Singleton<PopupManager>.Me.PopupType + ", isMove: " + isAnyMoveAvailable);
+        MyDebug.Log("button " + button + ", PopupType: " + PopupManager.Me.PopupType + ", isMove: " + isAnyMoveAvailable);
         // "No" on the pre-game-over remove offer ends the game, but only if no move exists.
         if(button == "no" && !isAnyMoveAvailable && isCheckedGameOver) {
-            switch(Singleton<PopupManager>.Me.PopupType) {
+            switch(PopupManager.Me.PopupType) {
                 case PopupTypes.RemoveTilePower:
                     GameOver();
                     break;
@@ -1791,7 +1791,7 @@ public class GPLogic : Singleton<GPLogic> {
         }
 
         if(button == "yes") {
-            switch(Singleton<PopupManager>.Me.PopupType) {
+            switch(PopupManager.Me.PopupType) {
                 case PopupTypes.RemoveTilePower:
                     yield return StartCoroutine(Engine.GameEngine.Wait(0.2f));
                     UseRemoveTilePower();
@@ -1801,19 +1801,19 @@ public class GPLogic : Singleton<GPLogic> {
                     CheckSwapPower();
                     break;
             }
-        } else if(Singleton<PopupManager>.Me.PopupType.Equals(PopupTypes.TutorialComplete)) {
+        } else if(PopupManager.Me.PopupType.Equals(PopupTypes.TutorialComplete)) {
             MyDebug.Log("Tutoral End. Startting new Game");
-            string modeID = ((int)Singleton<GUtility>.Me.GameMode).ToString();
+            string modeID = ((int)GUtility.Me.GameMode).ToString();
             StartGame(new ButtonEventArgs(data: modeID));
         }
 
-        Singleton<PopupManager>.Me.PopupType = PopupTypes.Normal;
+        PopupManager.Me.PopupType = PopupTypes.Normal;
     }
 
     public void CreateSparkFountaionBrust(Vector3 pos, Vector3 lcle, Color sparkColor) {
-        if(Singleton<MSOnPSManager>.Me.SparkFountaionBrust == null) return;
+        if(MSOnPSManager.Me.SparkFountaionBrust == null) return;
 
-        GameObject sparkFount = Instantiate(Singleton<MSOnPSManager>.Me.SparkFountaionBrust) as GameObject;
+        GameObject sparkFount = Instantiate(MSOnPSManager.Me.SparkFountaionBrust) as GameObject;
         var parentScale = Vector3.one;
 
         sparkFount.layer = 8;
@@ -1830,7 +1830,7 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     IEnumerator StopClouds() {
-        SingletonAuto<NotificationCentre>.Me.PostNotification(this, "ResetCouldToInitPos");
+        NotificationCentre.Me.PostNotification(this, "ResetCouldToInitPos");
         yield return new WaitForEndOfFrame();
         CloudParents.SetActive(false);
     }
@@ -1853,12 +1853,12 @@ public class GPLogic : Singleton<GPLogic> {
 
     #region Score Give/Counter Methods
     public void AddInScore(int value) {
-        if(Singleton<GPLogic>.Me.isTutorialStarted) return;
+        if(GPLogic.Me.isTutorialStarted) return;
 
-        if(Singleton<GUtility>.Me.IsModeBaseGame) {
-            Singleton<GUtility>.Me.PMode.Score += value;
+        if(GUtility.Me.IsModeBaseGame) {
+            GUtility.Me.PMode.Score += value;
         } else {
-            Singleton<GUtility>.Me.PProgress.Score += value;
+            GUtility.Me.PProgress.Score += value;
         }
     }
     #endregion
@@ -1970,7 +1970,7 @@ public class GPLogic : Singleton<GPLogic> {
 
         // Border percentages switch with the banner, and the rect is rebuilt every RectDrawDealy
         // seconds (every frame when 0), so it follows the banner appearing or going away.
-        touchZoneBorder = SingletonWPrefeb<AdsMCG>.Me.IsBannerAdOnScreen ? TouchZoneBorderWBanner : TouchZoneBorderNoBanner;
+        touchZoneBorder = AdsMCG.Me.IsBannerAdOnScreen ? TouchZoneBorderWBanner : TouchZoneBorderNoBanner;
 
         if(BorderBase == TouchZoneBorderBase.RectSize) {
             touchZone.xMin = touchZone.xMin + (touchZone.width * (touchZoneBorder.Left / 100f));

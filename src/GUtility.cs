@@ -135,51 +135,51 @@ public partial class GUtility : Singleton<GUtility> {
 	
 	void Awake() {
 		
-		Singleton<GUtility>.Me = this;
+		GUtility.Me = this;
 		
 		Platform = "Android";
 		
 		AppVersion = 2f;
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "HoverInPopEffect");
+		NotificationCentre.Me.AddObserver(this, "HoverInPopEffect");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "HoverOutPopEffect");
+		NotificationCentre.Me.AddObserver(this, "HoverOutPopEffect");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RotateObjConti");
+		NotificationCentre.Me.AddObserver(this, "RotateObjConti");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "StopRotatingObj");
+		NotificationCentre.Me.AddObserver(this, "StopRotatingObj");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ResetRotatingObj");
+		NotificationCentre.Me.AddObserver(this, "ResetRotatingObj");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RotateToObjPartial");
+		NotificationCentre.Me.AddObserver(this, "RotateToObjPartial");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RotateByObjPartial");
+		NotificationCentre.Me.AddObserver(this, "RotateByObjPartial");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RotateByObjAsSyncEffect");
+		NotificationCentre.Me.AddObserver(this, "RotateByObjAsSyncEffect");
 		
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "CallAdsForFreeContinue");
+		NotificationCentre.Me.AddObserver(this, "CallAdsForFreeContinue");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "CallAdsForFreeLevel");
+		NotificationCentre.Me.AddObserver(this, "CallAdsForFreeLevel");
 		
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "CallAdsForFreeCash");
+		NotificationCentre.Me.AddObserver(this, "CallAdsForFreeCash");
 		
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "AdsSuccess");
+		NotificationCentre.Me.AddObserver(this, "AdsSuccess");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "AdsFail");
+		NotificationCentre.Me.AddObserver(this, "AdsFail");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ShareGame");
+		NotificationCentre.Me.AddObserver(this, "ShareGame");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ShareHighscore");
+		NotificationCentre.Me.AddObserver(this, "ShareHighscore");
 		
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "ShowLeaderboard");
+		NotificationCentre.Me.AddObserver(this, "ShowLeaderboard");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RemoveAds");
+		NotificationCentre.Me.AddObserver(this, "RemoveAds");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "BestGames");
+		NotificationCentre.Me.AddObserver(this, "BestGames");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "FacebookPage");
+		NotificationCentre.Me.AddObserver(this, "FacebookPage");
 
-		SingletonAuto<NotificationCentre>.Me.AddObserver(this, "GoToHome");
+		NotificationCentre.Me.AddObserver(this, "GoToHome");
 		
 		// Screen.sleepTimeout is in seconds.
 		Screen.sleepTimeout = ScreenTimeOutForMenu;
@@ -259,9 +259,9 @@ public partial class GUtility : Singleton<GUtility> {
 			UpdateVersion();
 		}
 
-		Singleton<BGSound>.Me.AudioPlayBG(0);
+		BGSound.Me.AudioPlayBG(0);
 
-		Singleton<GoogleTracking>.Me.SendGoogleEvent("User Action", "Game Launch", "Game Start");
+		GoogleTracking.Me.SendGoogleEvent("User Action", "Game Launch", "Game Start");
 
 		// The increment is not saved here. It is persisted by the next pause, quit or other save.
 		PProgress.GameLaunchCount++;
@@ -275,7 +275,7 @@ public partial class GUtility : Singleton<GUtility> {
 		if (!string.IsNullOrEmpty(NextScene)) {
 			SceneManager.LoadScene (NextScene);
 		} else {
-			Singleton<MenuManager>.Me.StartMenuSystem();
+			MenuManager.Me.StartMenuSystem();
 		}
 	
 	}
@@ -322,7 +322,7 @@ public partial class GUtility : Singleton<GUtility> {
 
 				MyDebug.Log("Last BackFromBG Call at: " + LastBGAddShown.ToString("O") + " " + DateTime.UtcNow.ToString("O"));
 				
-				SingletonWPrefeb<AdsMCG>.Me.ShowAds("BackFromBG");
+				AdsMCG.Me.ShowAds("BackFromBG");
 				
 			}
 			
@@ -750,7 +750,7 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		if(!GameEngine.IsInternetConnection() && !autoStart) {
 			
-			SingletonAuto<PopupMessages>.Me.InternetConnectionMessgae();
+			PopupMessages.Me.InternetConnectionMessgae();
 			
 			return;
 			
@@ -852,9 +852,9 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		FreeContent = FreeContentType.FreeContinue;
 		
-		if(SingletonWPrefeb<AdsMCG>.Me.IsAdsAvailable(FreeContent.ToString())) {
+		if(AdsMCG.Me.IsAdsAvailable(FreeContent.ToString())) {
 			
-			SingletonWPrefeb<AdsMCG>.Me.ShowAds(FreeContent.ToString());
+			AdsMCG.Me.ShowAds(FreeContent.ToString());
 
 		} else {
 			
@@ -870,9 +870,9 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		FreeContent = FreeContentType.FreeLevel;
 		
-		if(SingletonWPrefeb<AdsMCG>.Me.IsAdsAvailable(FreeContent.ToString())) {
+		if(AdsMCG.Me.IsAdsAvailable(FreeContent.ToString())) {
 			
-			SingletonWPrefeb<AdsMCG>.Me.ShowAds(FreeContent.ToString());
+			AdsMCG.Me.ShowAds(FreeContent.ToString());
 			
 		} else {
 			
@@ -888,9 +888,9 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		FreeContent = FreeContentType.FreeCash;
 
-		if(SingletonWPrefeb<AdsMCG>.Me.IsAdsAvailable(FreeContent.ToString())) {
+		if(AdsMCG.Me.IsAdsAvailable(FreeContent.ToString())) {
 			
-			SingletonWPrefeb<AdsMCG>.Me.ShowAds(FreeContent.ToString());
+			AdsMCG.Me.ShowAds(FreeContent.ToString());
 			
 		} else {
 			
@@ -945,7 +945,7 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		if(!FreeContent.Equals(FreeContentType.None)) {
 			
-			SingletonAuto<PopupMessages>.Me.NoFreeContentMessage();
+			PopupMessages.Me.NoFreeContentMessage();
 			
 		}
 		
@@ -1156,7 +1156,7 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		if(!isCon) {
 			
-			SingletonAuto<PopupMessages>.Me.InternetConnectionMessgae();
+			PopupMessages.Me.InternetConnectionMessgae();
 			
 		}
 		
@@ -1180,7 +1180,7 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		Alert = AlertType.NotEnoughCoin;
 		
-		SingletonAuto<PopupMessages>.Me.NotEnoughCoinMesssage();
+		PopupMessages.Me.NotEnoughCoinMesssage();
 		
 	}
 	
@@ -1272,13 +1272,13 @@ public partial class GUtility : Singleton<GUtility> {
 			
 			if(text.Equals("Remove Ads")) {
 				
-				Singleton<InAppManager>.Me.PurchaseItem(new ButtonEventArgs(this, "0", this.gameObject));
+				InAppManager.Me.PurchaseItem(new ButtonEventArgs(this, "0", this.gameObject));
 				
 			}
 			
 			if(text.Equals("Restore")) {
 				
-				Singleton<InAppManager>.Me.RestorePurchase();
+				InAppManager.Me.RestorePurchase();
 				
 			}
 			

@@ -12,7 +12,7 @@ public class GiveBonusCommand : ICommandExecute, ICommandSequenceExecute {
 		int bonus = GPLogic.Me.GetNodeVisualInfo (node.score).bonas;
 		GUtility.Me.AddInCoin (bonus);
 		GUtility.Me.PMode.CoinAwarded += bonus;
-		Singleton<OneShotSFXManager>.Me.Play (GPLogic.Me.BonusScoreClip, false);
+		OneShotSFXManager.Me.Play (GPLogic.Me.BonusScoreClip, false);
 		// The node's cell is among the empty cells that the upper nodes fall into.
 		GPLogic.Me.RemoveNode (node);
 		ReleaseResources ();

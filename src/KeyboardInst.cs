@@ -25,7 +25,7 @@ public class KeyboardInst : MonoBehaviour {
 		if (TouchScreenKeyboard.isSupported) {
 			keyboard = TouchScreenKeyboard.Open (Value);
 		} else {
-			SingletonAuto<PopupMessages>.Me.NativeKeyboardMessage ();
+			PopupMessages.Me.NativeKeyboardMessage ();
 		}
 	}
 

@@ -7,7 +7,7 @@ public class MSOnPSManager : Singleton<MSOnPSManager> {
 	public List<SpriteAnimationB> SpriteAnimations = new List<SpriteAnimationB> ();
 
 	void Awake () {
-		Singleton<MSOnPSManager>.Me = this;
+		MSOnPSManager.Me = this;
 	}
 
 	public void StopSpriteAnimation () {

@@ -165,37 +165,37 @@ public class MenuManager : Singleton<MenuManager>
     void Awake()
     {
         // Every message name registered below matches a public method on this class.
-        Singleton<MenuManager>.Me = this;
+        MenuManager.Me = this;
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "SoundChange");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "SFXChange");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "MusicChange");
+        NotificationCentre.Me.AddObserver(this, "SoundChange");
+        NotificationCentre.Me.AddObserver(this, "SFXChange");
+        NotificationCentre.Me.AddObserver(this, "MusicChange");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "GoBack");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenOptionMenu");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenStoreMenu");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenFreeCoinMenu");
+        NotificationCentre.Me.AddObserver(this, "GoBack");
+        NotificationCentre.Me.AddObserver(this, "OpenOptionMenu");
+        NotificationCentre.Me.AddObserver(this, "OpenStoreMenu");
+        NotificationCentre.Me.AddObserver(this, "OpenFreeCoinMenu");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenMPOption");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenMPFriendList");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenMPBetScreen");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenMPRandomFinding");
+        NotificationCentre.Me.AddObserver(this, "OpenMPOption");
+        NotificationCentre.Me.AddObserver(this, "OpenMPFriendList");
+        NotificationCentre.Me.AddObserver(this, "OpenMPBetScreen");
+        NotificationCentre.Me.AddObserver(this, "OpenMPRandomFinding");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenLanguageMenu");
+        NotificationCentre.Me.AddObserver(this, "OpenLanguageMenu");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenAboutUs");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenMoreGames");
+        NotificationCentre.Me.AddObserver(this, "OpenAboutUs");
+        NotificationCentre.Me.AddObserver(this, "OpenMoreGames");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenLocalLeaderboard");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenLocalAchievement");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenLocalMission");
+        NotificationCentre.Me.AddObserver(this, "OpenLocalLeaderboard");
+        NotificationCentre.Me.AddObserver(this, "OpenLocalAchievement");
+        NotificationCentre.Me.AddObserver(this, "OpenLocalMission");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenControlSelection");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenLevelSelection");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "OpenCharacterSelection");
+        NotificationCentre.Me.AddObserver(this, "OpenControlSelection");
+        NotificationCentre.Me.AddObserver(this, "OpenLevelSelection");
+        NotificationCentre.Me.AddObserver(this, "OpenCharacterSelection");
 
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "LeftSwipe");
-        SingletonAuto<NotificationCentre>.Me.AddObserver(this, "RightSwipe");
+        NotificationCentre.Me.AddObserver(this, "LeftSwipe");
+        NotificationCentre.Me.AddObserver(this, "RightSwipe");
 
         SetSFX();
         SetMusic();
@@ -239,8 +239,8 @@ public class MenuManager : Singleton<MenuManager>
     /// is mode based but has no mode set.
     /// </summary>
     public void UpdateCoins() {
-        if (!Singleton<GPLogic>.Me.IsScoreCounting &&
-            (!(Singleton<GUtility>.Me.IsModeBaseGame && Singleton<GUtility>.Me.PMode == null) &&
+        if (!GPLogic.Me.IsScoreCounting &&
+            (!(GUtility.Me.IsModeBaseGame && GUtility.Me.PMode == null) &&
             (!Utility.Cointain(ActiveMenu, Menus.Splash) && !Utility.Cointain(GameEngine.CurrentLayer, Menus.Wait)))) {
             plusSign = string.Empty;
             if (!Utility.Cointain(noPlusSignInMenu, ActiveMenu)) {
@@ -248,8 +248,8 @@ public class MenuManager : Singleton<MenuManager>
             }
             // During the coin count-up the displayed value belongs to GPLogic, so it is not
             // overwritten with the stored total here.
-            if (!Singleton<GPLogic>.Me.IsCoinCounting)
-                SetCoinOnDisplay(Singleton<GUtility>.Me.PProgress.Coins);
+            if (!GPLogic.Me.IsCoinCounting)
+                SetCoinOnDisplay(GUtility.Me.PProgress.Coins);
         }
     }
 
@@ -284,20 +284,20 @@ public class MenuManager : Singleton<MenuManager>
     /// during the count-up, during the tutorial, and when a mode-based game has no mode.
     /// </summary>
     public void UpdateScore() {
-        if (Singleton<GPLogic>.Me.IsScoreCounting ||
-            (Singleton<GUtility>.Me.IsModeBaseGame && Singleton<GUtility>.Me.PMode == null)
-            || !Singleton<GUtility>.Me.GameStatus.Equals(GamePlayState.Gameplay) || Singleton<GPLogic>.Me.isTutorialStarted)
+        if (GPLogic.Me.IsScoreCounting ||
+            (GUtility.Me.IsModeBaseGame && GUtility.Me.PMode == null)
+            || !GUtility.Me.GameStatus.Equals(GamePlayState.Gameplay) || GPLogic.Me.isTutorialStarted)
         {
             return;
         }
 
-        if (Singleton<GUtility>.Me.IsModeBaseGame)
+        if (GUtility.Me.IsModeBaseGame)
         {
-            SetScoreOnDisplay(Singleton<GUtility>.Me.PMode.Score);
+            SetScoreOnDisplay(GUtility.Me.PMode.Score);
         }
         else
         {
-            SetScoreOnDisplay(Singleton<GUtility>.Me.PProgress.Score);
+            SetScoreOnDisplay(GUtility.Me.PProgress.Score);
         }
     }
 
@@ -309,12 +309,12 @@ public class MenuManager : Singleton<MenuManager>
     /// </summary>
     public void SetScoreOnDisplay(int scoreToDisp)
     {
-        if (Singleton<GUtility>.Me.IsModeBaseGame)
+        if (GUtility.Me.IsModeBaseGame)
         {
-            bstscor = Singleton<GUtility>.Me.PMode.BestScore;
+            bstscor = GUtility.Me.PMode.BestScore;
         }
         else
-            bstscor = Singleton<GUtility>.Me.PProgress.BestScore;
+            bstscor = GUtility.Me.PProgress.BestScore;
 
         if (bstscor < scoreToDisp)
         {
@@ -438,8 +438,8 @@ public class MenuManager : Singleton<MenuManager>
     /// the toggle.
     /// </summary>
     public void SoundChange(ButtonEventArgs args) {
-        Singleton<GUtility>.Me.PProgress.IsSFX = !Singleton<GUtility>.Me.PProgress.IsSFX;
-        Singleton<GUtility>.Me.PProgress.IsMusic = !Singleton<GUtility>.Me.PProgress.IsMusic;
+        GUtility.Me.PProgress.IsSFX = !GUtility.Me.PProgress.IsSFX;
+        GUtility.Me.PProgress.IsMusic = !GUtility.Me.PProgress.IsMusic;
 
         SetSFX();
         SetMusic();
@@ -448,13 +448,13 @@ public class MenuManager : Singleton<MenuManager>
 
     public void SFXChange(ButtonEventArgs args)
     {
-        Singleton<GUtility>.Me.PProgress.IsSFX = !Singleton<GUtility>.Me.PProgress.IsSFX;
+        GUtility.Me.PProgress.IsSFX = !GUtility.Me.PProgress.IsSFX;
         SetSFX();
     }
 
     public void MusicChange(ButtonEventArgs args)
     {
-        Singleton<GUtility>.Me.PProgress.IsMusic = !Singleton<GUtility>.Me.PProgress.IsMusic;
+        GUtility.Me.PProgress.IsMusic = !GUtility.Me.PProgress.IsMusic;
         SetMusic();
     }
 
@@ -463,7 +463,7 @@ public class MenuManager : Singleton<MenuManager>
         if (SoundButtons != null)
             SoundButtons.ForEach(delegate (Button sb) {
                 // A button is selected when its sound is off.
-                sb.SetSelcted(Singleton<GUtility>.Me.PProgress.IsSFX ? false : true);
+                sb.SetSelcted(GUtility.Me.PProgress.IsSFX ? false : true);
             });
     }
 
@@ -473,7 +473,7 @@ public class MenuManager : Singleton<MenuManager>
         {
             if (sb != null)
             {
-                sb.text = Singleton<GUtility>.Me.PProgress.IsSFX ? "On" : "Off";
+                sb.text = GUtility.Me.PProgress.IsSFX ? "On" : "Off";
             }
         });
 
@@ -481,7 +481,7 @@ public class MenuManager : Singleton<MenuManager>
         {
             if (sb != null)
             {
-                sb.SetSelcted(Singleton<GUtility>.Me.PProgress.IsSFX ? false : true);
+                sb.SetSelcted(GUtility.Me.PProgress.IsSFX ? false : true);
             }
         });
     }
@@ -492,7 +492,7 @@ public class MenuManager : Singleton<MenuManager>
         {
             if (sb != null)
             {
-                sb.text = Singleton<GUtility>.Me.PProgress.IsMusic ? "On" : "Off";
+                sb.text = GUtility.Me.PProgress.IsMusic ? "On" : "Off";
             }
         });
 
@@ -500,7 +500,7 @@ public class MenuManager : Singleton<MenuManager>
         {
             if (sb != null)
             {
-                sb.SetSelcted(Singleton<GUtility>.Me.PProgress.IsMusic ? false : true);
+                sb.SetSelcted(GUtility.Me.PProgress.IsMusic ? false : true);
             }
         });
     }
@@ -528,7 +528,7 @@ public class MenuManager : Singleton<MenuManager>
         switch (ActiveMenu)
         {
             case Menus.Splash: yield return StartCoroutine(HideSplash()); break;
-            case Menus.Popup: Singleton<PopupManager>.Me.HidePopup(); break;
+            case Menus.Popup: PopupManager.Me.HidePopup(); break;
             case Menus.MainMenu: yield return StartCoroutine(HideMainMenu()); break;
             case Menus.Option: yield return StartCoroutine(HideOptionMenu()); break;
             case Menus.Store: yield return StartCoroutine(HideStoreMenu()); break;
@@ -613,14 +613,14 @@ public class MenuManager : Singleton<MenuManager>
 
         MainMenuGrpGo.SetActive(true);
 
-        SetCoinOnDisplay(Singleton<GUtility>.Me.PProgress.Coins);
+        SetCoinOnDisplay(GUtility.Me.PProgress.Coins);
         SetSound();
 
         ShowMenuBannerAds();
 
         if (MMPlayerNameKI != null)
         {
-            MMPlayerNameKI.SetValue(Singleton<GUtility>.Me.PProgress.PlayerName);
+            MMPlayerNameKI.SetValue(GUtility.Me.PProgress.PlayerName);
         }
 
         // The open delay grows with the number of animated objects: 0.5 s plus 0.05 s each, so 6
@@ -636,8 +636,8 @@ public class MenuManager : Singleton<MenuManager>
 
         GameEngine.CurrentLayer = Menus.MainMenu;
         GUtility.Me.OnScreenChange("MainMenu", "Open");
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.MainMenu;
-        Screen.sleepTimeout = Singleton<GUtility>.Me.ScreenTimeOutForMenu;
+        GUtility.Me.GameStatus = GamePlayState.MainMenu;
+        Screen.sleepTimeout = GUtility.Me.ScreenTimeOutForMenu;
     }
 
     public IEnumerator HideMainMenu()
@@ -696,7 +696,7 @@ public class MenuManager : Singleton<MenuManager>
         yield return StartCoroutine(CloseCurMenu());
 
         GameEngine.CurrentLayer = Menus.Wait;
-        Singleton<InAppManager>.Me.SetInAppInfos();
+        InAppManager.Me.SetInAppInfos();
 
         ShowMenuBannerAds();
 
@@ -776,13 +776,13 @@ public class MenuManager : Singleton<MenuManager>
         // the borders.
         yield return new WaitForEndOfFrame();
 
-        if (Singleton<GUtility>.Me.IsModeBaseGame)
+        if (GUtility.Me.IsModeBaseGame)
         {
-            SetScoreOnDisplay(Singleton<GUtility>.Me.PMode.Score);
+            SetScoreOnDisplay(GUtility.Me.PMode.Score);
         }
         else
         {
-            SetScoreOnDisplay(Singleton<GUtility>.Me.PProgress.Score);
+            SetScoreOnDisplay(GUtility.Me.PProgress.Score);
         }
 
         menuWait = 0.5f + GamePlayObjs.Count * 0.05f;
@@ -810,7 +810,7 @@ public class MenuManager : Singleton<MenuManager>
 
         yield return StartCoroutine(GameEngine.Wait(0));
 
-        Screen.sleepTimeout = Singleton<GUtility>.Me.ScreenTimeOutForMenu;
+        Screen.sleepTimeout = GUtility.Me.ScreenTimeOutForMenu;
     }
 
     public IEnumerator OpenGameOverMenu()
@@ -820,7 +820,7 @@ public class MenuManager : Singleton<MenuManager>
         GameOverGrpGo.SetActive(true);
 
         if (GOPlayerNameKI != null) {
-            GOPlayerNameKI.SetValue(Singleton<GUtility>.Me.PProgress.PlayerName);
+            GOPlayerNameKI.SetValue(GUtility.Me.PProgress.PlayerName);
         }
 
         SetSound();
@@ -843,7 +843,7 @@ public class MenuManager : Singleton<MenuManager>
         GameEngine.CurrentLayer = Menus.GameOver;
         GUtility.Me.OnScreenChange("Game Over", "Open");
 
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Gameover;
+        GUtility.Me.GameStatus = GamePlayState.Gameover;
 
         #region Tap To Restart
         TapToRestart.transform.localScale = Vector3.one;
@@ -884,7 +884,7 @@ public class MenuManager : Singleton<MenuManager>
         GUtility.Me.OnScreenChange("Pause", "Open");
 
         GameEngine.CurrentLayer = Menus.Pause;
-        Singleton<GUtility>.Me.GameStatus = GamePlayState.Pause;
+        GUtility.Me.GameStatus = GamePlayState.Pause;
     }
 
     public IEnumerator HidePauseMenu()
@@ -942,7 +942,7 @@ public class MenuManager : Singleton<MenuManager>
         StopCoroutine("StartMenuTutorial");
         iTween.Stop(Hand.gameObject);
         Hand.gameObject.SetActive(false);
-        Singleton<GUtility>.Me.SavePProgres();
+        GUtility.Me.SavePProgres();
     }
 
     public IEnumerator OpenMPOption()
@@ -1109,10 +1109,10 @@ public class MenuManager : Singleton<MenuManager>
         TWBribeTM.text = string.Empty;
 
         tmpPos.y = TWLogoPos.y;
-        if (Singleton<GUtility>.Me.TWShareCoin > 0)
+        if (GUtility.Me.TWShareCoin > 0)
         {
             TWBribeGrp.SetActive(true);
-            TWBribeTM.text = "+"+Singleton<GUtility>.Me.TWShareCoin;
+            TWBribeTM.text = "+"+GUtility.Me.TWShareCoin;
             tmpPos.y = TWLogoPos.x;
         }
 
@@ -1127,10 +1127,10 @@ public class MenuManager : Singleton<MenuManager>
         FBBribeTM.text = string.Empty;
 
         tmpPos.y = FBLogoPos.y;
-        if (Singleton<GUtility>.Me.FBShareCoin > 0)
+        if (GUtility.Me.FBShareCoin > 0)
         {
             FBBribeGrp.SetActive(true);
-            FBBribeTM.text = "+" + Singleton<GUtility>.Me.FBShareCoin;
+            FBBribeTM.text = "+" + GUtility.Me.FBShareCoin;
             tmpPos.y = FBLogoPos.x;
         }
 
@@ -1140,8 +1140,8 @@ public class MenuManager : Singleton<MenuManager>
     void UpdateVideoBribe() {
         RVidBribeTM.text = string.Empty;
 
-        if (Singleton<GUtility>.Me.VideoReward > 0) {
-            RVidBribeTM.text = "+" + Singleton<GUtility>.Me.VideoReward;
+        if (GUtility.Me.VideoReward > 0) {
+            RVidBribeTM.text = "+" + GUtility.Me.VideoReward;
         }
     }
     #endregion
@@ -1158,7 +1158,7 @@ public class MenuManager : Singleton<MenuManager>
 
             // BarPos.x is the bar height used while a banner is on screen, and BarPos.y is the
             // height used without a banner.
-            tbsPos.y = SingletonWPrefeb<AdsMCG>.Me.IsBannerAdOnScreen ? tbbabas.BarPos.x : tbbabas.BarPos.y;
+            tbsPos.y = AdsMCG.Me.IsBannerAdOnScreen ? tbbabas.BarPos.x : tbbabas.BarPos.y;
 
             tbbabas.BarGrp.transform.localPosition = tbsPos;
         }
@@ -1169,15 +1169,15 @@ public class MenuManager : Singleton<MenuManager>
     /// top banner only if none is showing. The bars are repositioned in every case.
     /// </summary>
     public void ShowMenuBannerAds() {
-        if (!Singleton<GUtility>.Me.IsBannerAd || !Singleton<GUtility>.Me.IsBannerAdDuringMenus)
+        if (!GUtility.Me.IsBannerAd || !GUtility.Me.IsBannerAdDuringMenus)
         {
-            SingletonWPrefeb<AdsMCG>.Me.HideBannerAds();
+            AdsMCG.Me.HideBannerAds();
         }
-        else if (!SingletonWPrefeb<AdsMCG>.Me.IsBannerAdOnScreen)
+        else if (!AdsMCG.Me.IsBannerAdOnScreen)
         {
-            if (Singleton<GUtility>.Me.IsBannerAd && Singleton<GUtility>.Me.IsBannerAdDuringMenus)
+            if (GUtility.Me.IsBannerAd && GUtility.Me.IsBannerAdDuringMenus)
             {
-                SingletonWPrefeb<AdsMCG>.Me.ShowBannerAds(GoogleMobileAds.Api.AdPosition.Top);
+                AdsMCG.Me.ShowBannerAds(GoogleMobileAds.Api.AdPosition.Top);
             }
         }
 
@@ -1189,15 +1189,15 @@ public class MenuManager : Singleton<MenuManager>
     /// </summary>
     public void ShowGameplayBannerAds()
     {
-        if (!Singleton<GUtility>.Me.IsBannerAdDurinGamePlay || !Singleton<GUtility>.Me.IsBannerAd)
+        if (!GUtility.Me.IsBannerAdDurinGamePlay || !GUtility.Me.IsBannerAd)
         {
-            SingletonWPrefeb<AdsMCG>.Me.HideBannerAds();
+            AdsMCG.Me.HideBannerAds();
         }
-        else if (!SingletonWPrefeb<AdsMCG>.Me.IsBannerAdOnScreen)
+        else if (!AdsMCG.Me.IsBannerAdOnScreen)
         {
-            if (Singleton<GUtility>.Me.IsBannerAd && Singleton<GUtility>.Me.IsBannerAdDurinGamePlay)
+            if (GUtility.Me.IsBannerAd && GUtility.Me.IsBannerAdDurinGamePlay)
             {
-                SingletonWPrefeb<AdsMCG>.Me.ShowBannerAds(GoogleMobileAds.Api.AdPosition.Top);
+                AdsMCG.Me.ShowBannerAds(GoogleMobileAds.Api.AdPosition.Top);
             }
         }
 
@@ -1220,10 +1220,10 @@ public class MenuManager : Singleton<MenuManager>
     /// </summary>
     void UserNameChagned(string newName)
     {
-        if (!Singleton<GUtility>.Me.PProgress.PlayerName.Equals(newName))
+        if (!GUtility.Me.PProgress.PlayerName.Equals(newName))
         {
-            Singleton<GUtility>.Me.PProgress.PlayerName = newName;
-            Singleton<GUtility>.Me.SavePProgres();
+            GUtility.Me.PProgress.PlayerName = newName;
+            GUtility.Me.SavePProgres();
         }
     }
     #endregion

@@ -26,7 +26,7 @@ public class MoveNodesToClickedNodeAndRemoveCommand : ICommandExecute, ICommandS
 			GPLogic.Me.RemoveNode (n);
 		}
 		mainNode.score = GPLogic.Me.ScoreCalculator (mainNode.score, neighbours.Count);
-		Singleton<OneShotSFXManager>.Me.Play (GPLogic.Me.NodeJoinClip, false);
+		OneShotSFXManager.Me.Play (GPLogic.Me.NodeJoinClip, false);
 		ReleaseResources ();
 	}
 

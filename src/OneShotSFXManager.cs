@@ -5,7 +5,7 @@ public class OneShotSFXManager : Singleton<OneShotSFXManager> {
 	AudioSource source;
 
 	void Awake () {
-		Singleton<OneShotSFXManager>.Me = this;
+		OneShotSFXManager.Me = this;
 		source = GetComponent<AudioSource> ();
 	}
 

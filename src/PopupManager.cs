@@ -26,7 +26,7 @@ public class PopupManager : Singleton<PopupManager> {
 	private Coroutine autoHide;
 
 	void Awake () {
-		Singleton<PopupManager>.Me = this;
+		PopupManager.Me = this;
 	}
 
 	public void ShowPopup (string msg, ButtonSchemes scheme, PopupLocations location, float autoHideAfter, double charSize) {

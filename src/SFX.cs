@@ -8,7 +8,7 @@ public class SFX : Singleton<SFX> {
 	AudioSource source;
 
 	void Awake () {
-		Singleton<SFX>.Me = this;
+		SFX.Me = this;
 		source = GetComponent<AudioSource> ();
 	}
 

@@ -5,7 +5,7 @@ public class UpdateScoreCommand : ICommandExecute, ICommandSequenceExecute {
 	public Node node;
 
 	public void Execute () {
-		Singleton<GPLogic>.Me.AddInScore (node.score);
+		GPLogic.Me.AddInScore (node.score);
 		// Releasing here frees the queue so the next command runs at once.
 		ReleaseResources ();
 	}

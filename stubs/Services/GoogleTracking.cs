@@ -4,7 +4,7 @@ using UnityEngine;
 public class GoogleTracking : Singleton<GoogleTracking> {
 
 	void Awake () {
-		Singleton<GoogleTracking>.Me = this;
+		GoogleTracking.Me = this;
 	}
 
 	public void SendGoogleEvent (string category, string action, string label) {

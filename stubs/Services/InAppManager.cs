@@ -8,7 +8,7 @@ public class InAppManager : Singleton<InAppManager> {
 	public List<string> Products = new List<string> ();
 
 	void Awake () {
-		Singleton<InAppManager>.Me = this;
+		InAppManager.Me = this;
 	}
 
 	public void SetInAppInfos () {
@@ -25,16 +25,16 @@ public class InAppManager : Singleton<InAppManager> {
 			sku = Products [index];
 		}
 
-		SingletonAuto<PopupMessages>.Me.InAppProcessMessage (sku, "-");
+		PopupMessages.Me.InAppProcessMessage (sku, "-");
 		Debug.Log ("[Store] purchase of " + sku + " not paid");
 		GUtility.Me.OnInAppFail (sku);
-		SingletonAuto<PopupMessages>.Me.PurchaseFailMessage ();
+		PopupMessages.Me.PurchaseFailMessage ();
 	}
 
 	public void RestorePurchase () {
-		SingletonAuto<PopupMessages>.Me.RestoreProcessMessage ();
+		PopupMessages.Me.RestoreProcessMessage ();
 		Debug.Log ("[Store] no purchase to restore");
-		SingletonAuto<PopupMessages>.Me.NothingToRestoreMessage ();
+		PopupMessages.Me.NothingToRestoreMessage ();
 	}
 
 }

@@ -314,16 +314,16 @@ public class RulesTests : GameTest
     public void SecondPopupKeepsTheCoveredLayer()
     {
         Launch();
-        SingletonAuto<PopupMessages>.Me.InternetConnectionMessgae();
-        SingletonAuto<PopupMessages>.Me.NoFreeContentMessage();
+        PopupMessages.Me.InternetConnectionMessgae();
+        PopupMessages.Me.NoFreeContentMessage();
         Assert.Equal(Menus.Popup, GameEngine.CurrentLayer);
         Wait(0.5f);
         Click("Close");
         Assert.Null(PopupText());
         Assert.Equal(Menus.MainMenu, GameEngine.CurrentLayer);
 
-        SingletonAuto<PopupMessages>.Me.InternetConnectionMessgae();
-        SingletonAuto<PopupMessages>.Me.NothingToRestoreMessage();
+        PopupMessages.Me.InternetConnectionMessgae();
+        PopupMessages.Me.NothingToRestoreMessage();
         Popup.HidePopup();
         Assert.Equal(Menus.MainMenu, GameEngine.CurrentLayer);
     }
