@@ -19,20 +19,20 @@ public class FBUser : System.IComparable<FBUser>
 	
 	public List<string> Permissions = new List<string>();
 
-    public int CompareTo(FBUser otherResult)
+    public int CompareTo(FBUser other)
     {
         // Orders by name ignoring case under the current culture, so order can differ between
         // device locales; a null other player throws here.
-        int result = string.Compare(this.Name, otherResult.Name, System.StringComparison.CurrentCultureIgnoreCase);
+        int result = string.Compare(this.Name, other.Name, System.StringComparison.CurrentCultureIgnoreCase);
 
         return result;
     }
 
-    public int CompareByScore(FBUser otherResult)
+    public int CompareByScore(FBUser other)
     {
         // Arguments are swapped so higher scores sort first, e.g. scores 90 and 40 give 90 before
         // 40.
-        int result = otherResult.Score.CompareTo(this.Score);
+        int result = other.Score.CompareTo(this.Score);
         return result;
     }
 

@@ -1168,20 +1168,20 @@ public class GPLogic : Singleton<GPLogic> {
             FillListWithRandomNumber();
         }
 
-        int index = 0;
+        int number = 0;
         int _attempt = 10;
         while(_attempt > 0) {
-            index = Engine.Utility.Random(randomGeneratedNumber);
+            number = Engine.Utility.Random(randomGeneratedNumber);
             _attempt--;
-            if(index != lastGeneratedNum) _attempt = -1;
+            if(number != lastGeneratedNum) _attempt = -1;
         }
 
-        lastGeneratedNum = index;
+        lastGeneratedNum = number;
 
         // Removes one copy, so each refilled bag gives every number exactly its configured count.
-        randomGeneratedNumber.Remove(index);
+        randomGeneratedNumber.Remove(number);
 
-        return index;
+        return number;
     }
 
     public void FillListWithRandomNumber() {
@@ -1647,7 +1647,7 @@ public class GPLogic : Singleton<GPLogic> {
     }
 
     private void SwapPowerUP(GridIndex index) {
-        Node ee4SelectedTile = GetNode(index);
+        Node selectedTile = GetNode(index);
         AdsMCG.Me.HideBannerAds();
 
         // First tap picks a cell, tapping it again cancels, and a different cell as second tap
@@ -1657,11 +1657,11 @@ public class GPLogic : Singleton<GPLogic> {
 
             cellToSwap.Add(index);
 
-            ee4SelectedTile.Pump();
+            selectedTile.Pump();
 
             PopupMessages.Me.SwapPowerSelectSecondCellMessage();
 
-            swapTileSelect01 = ObjectPoolManager.Spawn(ObjectPoolManager.GetPrefab(1), ee4SelectedTile.transform, new UnityEngine.Vector3(0, 0, -1));
+            swapTileSelect01 = ObjectPoolManager.Spawn(ObjectPoolManager.GetPrefab(1), selectedTile.transform, new UnityEngine.Vector3(0, 0, -1));
             swapTileSelect01.layer = 8;
         } else {
             if(cellToSwap.Count > 0) {
@@ -1671,7 +1671,7 @@ public class GPLogic : Singleton<GPLogic> {
                     if(swapTileSelect01) UnityEngine.Object.Destroy(swapTileSelect01);
                     PopupMessages.Me.SwapPowerSelectFirstCellMessage();
 
-                    ee4SelectedTile.ResetScale(true);
+                    selectedTile.ResetScale(true);
                 } else if(!cellToSwap[0].Equals(index)) {
                     if(swapTileSelect01) UnityEngine.Object.Destroy(swapTileSelect01);
                     MyDebug.Log("Second Cell Added");
@@ -1680,7 +1680,7 @@ public class GPLogic : Singleton<GPLogic> {
                     // hide text
                     PopupManager.Me.HidePopup();
 
-                    ee4SelectedTile.Pump();
+                    selectedTile.Pump();
                 }
             }
         }
@@ -1810,7 +1810,7 @@ public class GPLogic : Singleton<GPLogic> {
         PopupManager.Me.PopupType = PopupTypes.Normal;
     }
 
-    public void CreateSparkFountaionBrust(Vector3 pos, Vector3 lcle, Color sparkColor) {
+    public void CreateSparkFountaionBrust(Vector3 pos, Vector3 localEulerAngles, Color sparkColor) {
         if(MSOnPSManager.Me.SparkFountaionBrust == null) return;
 
         GameObject sparkFount = Instantiate(MSOnPSManager.Me.SparkFountaionBrust) as GameObject;
@@ -1818,7 +1818,7 @@ public class GPLogic : Singleton<GPLogic> {
 
         sparkFount.layer = 8;
         sparkFount.transform.localPosition = pos;
-        sparkFount.transform.localEulerAngles = lcle;
+        sparkFount.transform.localEulerAngles = localEulerAngles;
         sparkFount.SetActive(true);
         ParticleSystem ps = sparkFount.GetComponent<ParticleSystem>();
         if(ps != null) {

@@ -594,12 +594,12 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		if (nameSections.Length > 0) {
 			
-			int getValid = UnityEngine.Random.Range(0, nameSections.Length);
+			int keptSection = UnityEngine.Random.Range(0, nameSections.Length);
 			
 			newName = string.Empty;
 			
 			for (int i = 0; i < nameSections.Length; i++)
-				if (i == getValid) {
+				if (i == keptSection) {
 					newName += " " + nameSections [i];
 				} else if (nameSections [i].Length > 0) {
 					newName += " " + GameEngine.Left(nameSections [i], 1) + ".";
@@ -618,18 +618,18 @@ public partial class GUtility : Singleton<GUtility> {
 		if (!ShowInternetConnection())
 			return;
 		
-		int botID = 0;
+		int bestSellerID = 0;
 		
-		// Unparsable data leaves botID at 0, which opens the first entry.
-		int.TryParse(args.Data, out botID);
+		// Unparsable data leaves bestSellerID at 0, which opens the first entry.
+		int.TryParse(args.Data, out bestSellerID);
 		
-		MyDebug.Log("Best Seller ID: " + botID);
+		MyDebug.Log("Best Seller ID: " + bestSellerID);
 		
-		if (botID < BEST_SELLER.Length) {
+		if (bestSellerID < BEST_SELLER.Length) {
 			
-			MyDebug.Log("Best Seller URL: " + BEST_SELLER[botID]);
+			MyDebug.Log("Best Seller URL: " + BEST_SELLER[bestSellerID]);
 
-			Application.OpenURL(BEST_SELLER[botID]);
+			Application.OpenURL(BEST_SELLER[bestSellerID]);
 			
 		}
 		
@@ -687,15 +687,15 @@ public partial class GUtility : Singleton<GUtility> {
 		
 		CShareMode = ShareMode.Game;
 		
-		var myDebugSpeech = GetRandomShareMessage();
+		var shareMessage = GetRandomShareMessage();
 		
-		MyDebug.Log(args.Data + ": Share is => " + myDebugSpeech);
+		MyDebug.Log(args.Data + ": Share is => " + shareMessage);
 		
 		if(args.Data.Equals("Facebook")) {
 			
 		} else if (args.Data.Equals("Native")) {
 			
-			Prime31.EtceteraAndroid.shareWithNativeShareIntent(myDebugSpeech + "\nhttps://goo.gl/F0jX2D", string.Empty, "Share On");
+			Prime31.EtceteraAndroid.shareWithNativeShareIntent(shareMessage + "\nhttps://goo.gl/F0jX2D", string.Empty, "Share On");
 			
 		} else if (args.Data.Equals("Twitter")) {
 			
@@ -712,17 +712,17 @@ public partial class GUtility : Singleton<GUtility> {
 
 		CShareMode = ShareMode.Highscore;
 
-		var myDebugSpeech = GetRandomHighScoreShareMessage();
+		var shareMessage = GetRandomHighScoreShareMessage();
 		
-		var myDebugSpeechFormated = string.Format(myDebugSpeech, PProgress.BestScore);
+		var formattedShareMessage = string.Format(shareMessage, PProgress.BestScore);
 		
-		MyDebug.Log(args.Data + ": Share is => " + myDebugSpeechFormated);
+		MyDebug.Log(args.Data + ": Share is => " + formattedShareMessage);
 		
 		if(args.Data.Equals("Facebook")) {
 			
 		} else if (args.Data.Equals("Native")) {
 			
-			Prime31.EtceteraAndroid.shareWithNativeShareIntent(myDebugSpeechFormated + "\nhttps://goo.gl/F0jX2D", string.Empty, "Share On");
+			Prime31.EtceteraAndroid.shareWithNativeShareIntent(formattedShareMessage + "\nhttps://goo.gl/F0jX2D", string.Empty, "Share On");
 			
 		} else if(args.Data.Equals("Twitter")) {
 			

@@ -155,14 +155,14 @@ public class Grid : MonoBehaviour {
     /// </summary>
     public List<IEmptyCell> GetNeighboursCrossSign(IEmptyCell currentNode)
     {
-        var o = currentNode.index.x;
-        var i = currentNode.index.y;
+        var cx = currentNode.index.x;
+        var cy = currentNode.index.y;
         List<IEmptyCell> neighbours = new List<IEmptyCell>();
-        for (int x = Mathf.Max(0, o - 1); x <= Mathf.Min(o + 1, size.x - 1); x++)
+        for (int x = Mathf.Max(0, cx - 1); x <= Mathf.Min(cx + 1, size.x - 1); x++)
         {
-            for (int y = Mathf.Max(0, i - 1); y <= Mathf.Min(i + 1, size.y - 1); y++)
+            for (int y = Mathf.Max(0, cy - 1); y <= Mathf.Min(cy + 1, size.y - 1); y++)
             {
-                if (x != o || y != i)
+                if (x != cx || y != cy)
                 {
                     neighbours.Add(_nodes[x, y]);
                 }
@@ -182,17 +182,17 @@ public class Grid : MonoBehaviour {
 	/// </summary>
 	public List<IEmptyCell> GetNeighboursPlusSign(IEmptyCell currentNode, List<IEmptyCell> neighbours)
 	{
-		var o = currentNode.index.x;
-		var i = currentNode.index.y;
-		for (int x = Mathf.Max(0, o - 1); x <= Mathf.Min(o + 1, size.x - 1); x++)
+		var cx = currentNode.index.x;
+		var cy = currentNode.index.y;
+		for (int x = Mathf.Max(0, cx - 1); x <= Mathf.Min(cx + 1, size.x - 1); x++)
 		{
-			for (int y = Mathf.Max(0, i - 1); y <= Mathf.Min(i + 1, size.y - 1); y++)
+			for (int y = Mathf.Max(0, cy - 1); y <= Mathf.Min(cy + 1, size.y - 1); y++)
 			{
 				// Keeps only cells that share a row or a column with the centre, which drops the
 				// diagonals.
-				if (x == o || y == i)
+				if (x == cx || y == cy)
 				{
-					if (x != o || y != i)
+					if (x != cx || y != cy)
 					{
 						neighbours.Add(_nodes[x, y]);
 					}

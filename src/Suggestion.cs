@@ -3,16 +3,16 @@ using System.Collections.Generic;
 
 public class Suggestion : Singleton<Suggestion>
 {
-	private bool _bool;
+	private bool _isSuggestionActive;
 	public bool isSuggestionActive {
 		set {
-			_bool = value;
+			_isSuggestionActive = value;
 			// Clearing the flag also restores the alpha of any highlighted nodes.
 			if(!value)
 				StopHilight();
 		}
 		get{
-			return _bool;
+			return _isSuggestionActive;
 		}
 	}
 	[System.NonSerialized]
@@ -36,14 +36,13 @@ public class Suggestion : Singleton<Suggestion>
 
 		// Highlights once the player has been idle longer than suggestionTime, 4 seconds by
 		// default; e.g. last click at 10s shows it after 14s.
-		if(GetRemainingTime() > suggestionTime && !isSuggestionActive){
+		if(GetIdleTime() > suggestionTime && !isSuggestionActive){
 			isSuggestionActive = true;
 			HighLightNodes();
 		}
 	}
 
-	public float GetRemainingTime(){
-		// Despite the name, this is time elapsed since the last node click.
+	public float GetIdleTime(){
 		return Time.time - lastClickNodeTime;
 	}
 
