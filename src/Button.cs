@@ -1042,7 +1042,7 @@ public class FBFriendSetup : MonoBehaviour
             // checking for fail so the social avatar frame doesnt spoil
             if (tex != null)
             {
-                this.UImage.material.SetTexture("_MainTex", tex as Texture);
+                this.UImage.material.SetTexture("_MainTex", tex);
             }
 
     }

@@ -34,8 +34,7 @@ public class EmptyCell : IEmptyCell
     /// </summary>
     public override bool Equals(object obj)
     {
-        var l = (EmptyCell)obj;
-        return this == l;
+        return this == (EmptyCell)obj;
     }
     public override int GetHashCode()
     {

@@ -23,17 +23,14 @@ public class FBUser : System.IComparable<FBUser>
     {
         // Orders by name ignoring case under the current culture, so order can differ between
         // device locales; a null other player throws here.
-        int result = string.Compare(this.Name, other.Name, System.StringComparison.CurrentCultureIgnoreCase);
-
-        return result;
+        return string.Compare(this.Name, other.Name, System.StringComparison.CurrentCultureIgnoreCase);
     }
 
     public int CompareByScore(FBUser other)
     {
         // Arguments are swapped so higher scores sort first, e.g. scores 90 and 40 give 90 before
         // 40.
-        int result = other.Score.CompareTo(this.Score);
-        return result;
+        return other.Score.CompareTo(this.Score);
     }
 
 }

@@ -31,7 +31,7 @@ public class FloatingScore : MonoBehaviour {
 		// once _totalTime * alphaRate reaches 1.
 		text.color = Color.Lerp (text.color, c2, _totalTime * alphaRate);
 		// Lerp clamps, so scale stops at 1.5 once _totalTime reaches 1.
-		transform.localScale = (Vector3)Vector2.Lerp (Vector3.one, Vector3.one * 1.5f, _totalTime);
+		transform.localScale = Vector2.Lerp (Vector3.one, Vector3.one * 1.5f, _totalTime);
 	}
 
 }

@@ -503,8 +503,6 @@ public class GPLogic : Singleton<GPLogic> {
 
     public void SetGPSettingAsDevice() {
         int core = SystemInfo.processorCount * SystemInfo.processorFrequency;
-        int memRank = SystemInfo.systemMemorySize;
-        int graphicMem = SystemInfo.graphicsMemorySize;
 
         MyDebug.Log(SystemInfo.systemMemorySize + " - " + SystemInfo.processorCount + " - " + SystemInfo.processorFrequency);
         MyDebug.Log(SystemInfo.processorCount * SystemInfo.processorFrequency);
@@ -904,25 +902,25 @@ public class GPLogic : Singleton<GPLogic> {
         // the right step type, then hint mode. Swap mode is checked before IsTapAllow, so swap
         // selection still works while taps are blocked.
         if(GUtility.Me.PProgress.IsGPTutorial && !isTutorialStarted) {
-            MyDebug.Log(((Node)node).name + " OnNodeClick - return for waiting for tutorial");
+            MyDebug.Log(node.name + " OnNodeClick - return for waiting for tutorial");
             return;
         }
 
         if(isTutorialStarted) {
             GridIndex index = node.index;
             if(!index.Equals(curTutStep.Node4Step)) {
-                MyDebug.Log(((Node)node).name + " OnNodeClick - return for click on Wrong Node");
+                MyDebug.Log(node.name + " OnNodeClick - return for click on Wrong Node");
                 return;
             }
         }
 
         if(isTutorialStarted && !curTutStep.StepType.Equals(TutorialStepTypes.NormalTap)) {
-            MyDebug.Log(((Node)node).name + " OnNodeClick - return for wrong step type");
+            MyDebug.Log(node.name + " OnNodeClick - return for wrong step type");
             return;
         }
 
         if(IsHintHelpOn) {
-            MyDebug.Log(((Node)node).name + " OnNodeClick - return for Hint Help On");
+            MyDebug.Log(node.name + " OnNodeClick - return for Hint Help On");
             return;
         }
 
@@ -1140,7 +1138,6 @@ public class GPLogic : Singleton<GPLogic> {
 
         float _time = 0.0f;
         float rate = 1.0f / time;
-        Quaternion rotation = t.localRotation;
         while(_time < 1.0f) {
             // About ±28.6° of cosine swing clamped to ±15°, which gives a wobble over the
             // duration.
@@ -1813,8 +1810,7 @@ public class GPLogic : Singleton<GPLogic> {
     public void CreateSparkFountaionBrust(Vector3 pos, Vector3 localEulerAngles, Color sparkColor) {
         if(MSOnPSManager.Me.SparkFountaionBrust == null) return;
 
-        GameObject sparkFount = Instantiate(MSOnPSManager.Me.SparkFountaionBrust) as GameObject;
-        var parentScale = Vector3.one;
+        GameObject sparkFount = Instantiate(MSOnPSManager.Me.SparkFountaionBrust);
 
         sparkFount.layer = 8;
         sparkFount.transform.localPosition = pos;

@@ -1823,9 +1823,7 @@ public partial class GUtility : Singleton<GUtility> {
 	
 	public string ConvertURL(string oldURL) {
 
-		string newURL = oldURL;
-		
-		return newURL;
+		return oldURL;
 		
 	}
 	

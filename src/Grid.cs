@@ -98,8 +98,7 @@ public class Grid : MonoBehaviour {
         {
             for (int y = 0; y < size.y; y++)
             {
-                var _tempArr = new EmptyCell(new GridIndex(x, y), GridToNodePosition(new GridIndex(x, y)));
-                _nodes[x, y] = _tempArr;
+                _nodes[x, y] = new EmptyCell(new GridIndex(x, y), GridToNodePosition(new GridIndex(x, y)));
             }
         }
 

@@ -28,8 +28,7 @@ public struct GridIndex
     /// </summary>
     public override bool Equals(object obj)
     {
-        var l = (GridIndex)obj;
-        return this == l;
+        return this == (GridIndex)obj;
     }
     public override int GetHashCode()
     {

@@ -271,8 +271,6 @@ public class MenuManager : Singleton<MenuManager>
     }
 
     public void UpdateCoinBorders() {
-        float width = 0;
-
         foreach (BorderAsText bat in CoinsBaT)
         {
             SetBoraderAsText(bat, BSizeCoin);

@@ -69,9 +69,8 @@ public class PopupMessages : SingletonAuto<PopupMessages>
 
     public void SwapCellPowerMessage(string cost)
     {
-        string message = string.Empty;
         // cost is the only value inserted, so the cell count is never shown here.
-        message = string.Format("You will be charged\n# {0} Are you sure you\nwant to Swap cell locations?", cost);
+        string message = string.Format("You will be charged\n# {0} Are you sure you\nwant to Swap cell locations?", cost);
         PopupManager.Me.ShowPopup("Swap Cell", message, ButtonSchemes.YesNo, PopupTypes.SwitchTilePower, PopupLocations.Center, .008, true);
     }
 

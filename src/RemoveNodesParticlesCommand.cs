@@ -15,7 +15,7 @@ public class RemoveNodesParticlesCommand : ICommandExecute, ICommandSequenceExec
 		GameObject prefab = ObjectPoolManager.GetPrefab (5);
 
 		foreach (IEmptyCell cell in cells) {
-			ObjectPoolManager.Spawn (prefab, (Vector3)cell.position);
+			ObjectPoolManager.Spawn (prefab, cell.position);
 		}
 		// Releasing right after spawning lets the next queued command start without waiting for
 		// the particles.

@@ -276,7 +276,7 @@ public class RulesTests : GameTest
         b.IsCheckDoubleClick = true;
         go.SetActive(true);
         Wait(0.5f);
-        Vector2 inside = (Vector2)b.RectCamera.WorldToScreenPoint(go.transform.position);
+        Vector2 inside = b.RectCamera.WorldToScreenPoint(go.transform.position);
 
         Program.Press(inside, 0);
         Program.Press(inside, 0);
