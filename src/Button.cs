@@ -856,7 +856,7 @@ public class ButtonEffectBase
         this.isDisable = disable;
 
         if (!this.isDisable)
-            this.Color = new Color(1, 1, 1, 1);
+            this.Color = Color.white;
         else
             this.Color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         this.FontBotttomColor = this.Color;

@@ -695,7 +695,7 @@ public partial class GUtility : Singleton<GUtility> {
 			
 		} else if (args.Data.Equals("Native")) {
 			
-			Prime31.EtceteraAndroid.shareWithNativeShareIntent(shareMessage + "\nhttps://goo.gl/F0jX2D", string.Empty, "Share On");
+			Prime31.EtceteraAndroid.shareWithNativeShareIntent(shareMessage + "\n" + STORE_SHORT_URL, string.Empty, "Share On");
 			
 		} else if (args.Data.Equals("Twitter")) {
 			
@@ -722,7 +722,7 @@ public partial class GUtility : Singleton<GUtility> {
 			
 		} else if (args.Data.Equals("Native")) {
 			
-			Prime31.EtceteraAndroid.shareWithNativeShareIntent(formattedShareMessage + "\nhttps://goo.gl/F0jX2D", string.Empty, "Share On");
+			Prime31.EtceteraAndroid.shareWithNativeShareIntent(formattedShareMessage + "\n" + STORE_SHORT_URL, string.Empty, "Share On");
 			
 		} else if(args.Data.Equals("Twitter")) {
 			

@@ -341,14 +341,14 @@ public class MenuManager : Singleton<MenuManager>
         {
             if (txt != null)
             {
-                txt.text = string.Format("{0}", bstscor.ToString("n0"));
+                txt.text = string.Format(GUtility.BEST_SCORE_FMT, bstscor.ToString("n0"));
             }
         });
         BestScoreSFs.ForEach(delegate (exSpriteFont txt)
         {
             if (txt != null)
             {
-                txt.text = string.Format("{0}", bstscor.ToString("n0"));
+                txt.text = string.Format(GUtility.BEST_SCORE_FMT, bstscor.ToString("n0"));
                 txt.Commit();
             }
         });
