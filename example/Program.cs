@@ -1,4 +1,4 @@
-// The start: loads the scene, runs frames as Unity would, and plays the player's commands, one a line.
+// Starts the game: loads the scene, runs frames as Unity would, and plays the player's commands, one a line.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, each played through the game's own code.
+/// The rules the features rest on, each played through the game's own code.
 /// </summary>
 public class RulesTests : GameTest
 {

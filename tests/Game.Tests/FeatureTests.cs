@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test a job, played as the player plays it.
+/// One short test a feature, played as the player plays it.
 /// </summary>
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
     [Fact]
     public void LaunchOpensTheMainMenuForANewPlayerAndKeepsSavedProgress()
