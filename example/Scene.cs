@@ -149,7 +149,7 @@ public class GameScene
         }
         gl.nodeVisualInfo = infos.ToArray();
         gl.numberInfo = new[] { Bag(1, 4), Bag(2, 4), Bag(4, 3), Bag(8, 2), Bag(16, 1) };
-        gl.Layer = IxlaVel.Gaming.Engine.Menus.Gameplay;
+        gl.Layer = Menus.Gameplay;
         gl.TouchZoneType = ScreenTouchZoneType.FullScreen;
         gl.ExcludeButtons = mm.GamePlayGrpGo.GetComponentsInChildren<Button>(true);
         gl.CamOrthoSize = new Vector2(8, 10);
@@ -162,7 +162,7 @@ public class GameScene
     static MenuManager BuildMenus(Transform root, GUtility gu, InAppManager store, Camera gpCam, Camera hudCam)
     {
         MenuManager mm = Obj(root, "MenuManager", Vector3.zero).AddComponent<MenuManager>();
-        mm.ActiveMenu = IxlaVel.Gaming.Engine.Menus.Splash;
+        mm.ActiveMenu = Menus.Splash;
         mm.GPCam = gpCam;
         mm.HUDCam = hudCam;
 
@@ -187,16 +187,16 @@ public class GameScene
 
         mm.MainMenuGrpGo = Group(root, "MainMenu");
         mm.MainMenuObjs = new List<GameObject> {
-            Btn(mm.MainMenuGrpGo.transform, "StartGame", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(0, 3, 0), "StartGame", "0").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "OpenOptionMenu", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(-2.5f, 1.5f, 0), "OpenOptionMenu", "").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "OpenStoreMenu", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(2.5f, 1.5f, 0), "OpenStoreMenu", "").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "OpenFreeCoinMenu", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(-2.5f, 0, 0), "OpenFreeCoinMenu", "").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "ShowLeaderboard", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(2.5f, 0, 0), "ShowLeaderboard", "").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "ShowAchievemetns", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(-2.5f, -1.5f, 0), "ShowAchievemetns", "", gu).gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "ShareGame", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(2.5f, -1.5f, 0), "ShareGame", "Native").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "RemoveAds", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(-2.5f, -3, 0), "RemoveAds", "").gameObject,
-            Btn(mm.MainMenuGrpGo.transform, "BestGames", IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(2.5f, -3, 0), "BestGames", "0").gameObject };
-        mm.MMPlayerNameKI = Keyboard(mm.MainMenuGrpGo.transform, IxlaVel.Gaming.Engine.Menus.MainMenu, new Vector3(0, -4.5f, 0));
+            Btn(mm.MainMenuGrpGo.transform, "StartGame", Menus.MainMenu, new Vector3(0, 3, 0), "StartGame", "0").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "OpenOptionMenu", Menus.MainMenu, new Vector3(-2.5f, 1.5f, 0), "OpenOptionMenu", "").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "OpenStoreMenu", Menus.MainMenu, new Vector3(2.5f, 1.5f, 0), "OpenStoreMenu", "").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "OpenFreeCoinMenu", Menus.MainMenu, new Vector3(-2.5f, 0, 0), "OpenFreeCoinMenu", "").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "ShowLeaderboard", Menus.MainMenu, new Vector3(2.5f, 0, 0), "ShowLeaderboard", "").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "ShowAchievemetns", Menus.MainMenu, new Vector3(-2.5f, -1.5f, 0), "ShowAchievemetns", "", gu).gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "ShareGame", Menus.MainMenu, new Vector3(2.5f, -1.5f, 0), "ShareGame", "Native").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "RemoveAds", Menus.MainMenu, new Vector3(-2.5f, -3, 0), "RemoveAds", "").gameObject,
+            Btn(mm.MainMenuGrpGo.transform, "BestGames", Menus.MainMenu, new Vector3(2.5f, -3, 0), "BestGames", "0").gameObject };
+        mm.MMPlayerNameKI = Keyboard(mm.MainMenuGrpGo.transform, Menus.MainMenu, new Vector3(0, -4.5f, 0));
         mm.MainMenuObjs.Add(mm.MMPlayerNameKI.gameObject);
         GameObject handHolder = Obj(root, "HandHolder", new Vector3(0, 0, -6));
         mm.Hand = SpriteObj(handHolder.transform, "Hand", Vector3.zero, Vector3.one).transform;
@@ -204,24 +204,24 @@ public class GameScene
         mm.TutoHandPos = new List<Transform> { mm.MainMenuObjs[0].transform };
 
         mm.OptionGrpGo = Group(root, "Option");
-        Button sound = Btn(mm.OptionGrpGo.transform, "SoundChange", IxlaVel.Gaming.Engine.Menus.Option, new Vector3(0, 3, -1), "SoundChange", "");
-        Button sfx = Btn(mm.OptionGrpGo.transform, "SFXChange", IxlaVel.Gaming.Engine.Menus.Option, new Vector3(-2.5f, 1.5f, -1), "SFXChange", "");
-        Button music = Btn(mm.OptionGrpGo.transform, "MusicChange", IxlaVel.Gaming.Engine.Menus.Option, new Vector3(2.5f, 1.5f, -1), "MusicChange", "");
+        Button sound = Btn(mm.OptionGrpGo.transform, "SoundChange", Menus.Option, new Vector3(0, 3, -1), "SoundChange", "");
+        Button sfx = Btn(mm.OptionGrpGo.transform, "SFXChange", Menus.Option, new Vector3(-2.5f, 1.5f, -1), "SFXChange", "");
+        Button music = Btn(mm.OptionGrpGo.transform, "MusicChange", Menus.Option, new Vector3(2.5f, 1.5f, -1), "MusicChange", "");
         mm.SoundButtons = new List<Button> { sound };
         mm.SFXButton = new List<Button> { sfx };
         mm.MusicButton = new List<Button> { music };
         mm.SFXOnOff = new List<TextMesh> { Text(sfx.transform, "SFXOnOff", new Vector3(0, -0.7f, 0), "On") };
         mm.MusicOnOff = new List<TextMesh> { Text(music.transform, "MusicOnOff", new Vector3(0, -0.7f, 0), "On") };
         mm.OptionObjs = new List<GameObject> { sound.gameObject, sfx.gameObject, music.gameObject,
-            Btn(mm.OptionGrpGo.transform, "AskForReview", IxlaVel.Gaming.Engine.Menus.Option, new Vector3(0, 0, -1), "AskForReview", "", gu).gameObject,
-            Btn(mm.OptionGrpGo.transform, "GoBack", IxlaVel.Gaming.Engine.Menus.Option, new Vector3(0, -3, -1), "GoBack", "").gameObject };
+            Btn(mm.OptionGrpGo.transform, "AskForReview", Menus.Option, new Vector3(0, 0, -1), "AskForReview", "", gu).gameObject,
+            Btn(mm.OptionGrpGo.transform, "GoBack", Menus.Option, new Vector3(0, -3, -1), "GoBack", "").gameObject };
 
         mm.StoreGrpGo = Group(root, "Store");
         mm.StoreObjs = new List<GameObject> {
-            Btn(mm.StoreGrpGo.transform, "BuyCoinsSmall", IxlaVel.Gaming.Engine.Menus.Store, new Vector3(0, 3, 0), "PurchaseItem", "1", store).gameObject,
-            Btn(mm.StoreGrpGo.transform, "BuyCoinsBig", IxlaVel.Gaming.Engine.Menus.Store, new Vector3(0, 1.5f, 0), "PurchaseItem", "2", store).gameObject,
-            Btn(mm.StoreGrpGo.transform, "RestorePurchase", IxlaVel.Gaming.Engine.Menus.Store, new Vector3(0, 0, 0), "RestorePurchase", "", store).gameObject,
-            Btn(mm.StoreGrpGo.transform, "GoBack", IxlaVel.Gaming.Engine.Menus.Store, new Vector3(0, -3, 0), "GoBack", "").gameObject };
+            Btn(mm.StoreGrpGo.transform, "BuyCoinsSmall", Menus.Store, new Vector3(0, 3, 0), "PurchaseItem", "1", store).gameObject,
+            Btn(mm.StoreGrpGo.transform, "BuyCoinsBig", Menus.Store, new Vector3(0, 1.5f, 0), "PurchaseItem", "2", store).gameObject,
+            Btn(mm.StoreGrpGo.transform, "RestorePurchase", Menus.Store, new Vector3(0, 0, 0), "RestorePurchase", "", store).gameObject,
+            Btn(mm.StoreGrpGo.transform, "GoBack", Menus.Store, new Vector3(0, -3, 0), "GoBack", "").gameObject };
 
         mm.FreeCoinGrpGo = Group(root, "FreeCoin");
         mm.FBLogo = SpriteObj(mm.FreeCoinGrpGo.transform, "FBLogo", new Vector3(-2.5f, 3, 0), Vector3.one);
@@ -232,41 +232,41 @@ public class GameScene
         mm.TWBribeGrp = Obj(mm.FreeCoinGrpGo.transform, "TWBribe", new Vector3(3.5f, 3, 0));
         mm.TWBribeTM = Text(mm.TWBribeGrp.transform, "TWBribeText", Vector3.zero, string.Empty);
         mm.TWLogoPos = new Vector2(3.2f, 3);
-        Button video = Btn(mm.FreeCoinGrpGo.transform, "CallAdsForFreeCash", IxlaVel.Gaming.Engine.Menus.FreeCoin, new Vector3(0, 1.5f, 0), "CallAdsForFreeCash", "");
+        Button video = Btn(mm.FreeCoinGrpGo.transform, "CallAdsForFreeCash", Menus.FreeCoin, new Vector3(0, 1.5f, 0), "CallAdsForFreeCash", "");
         mm.RVidBribeTM = Text(video.transform, "VideoBribe", new Vector3(0, -0.7f, 0), string.Empty);
         mm.FreeCoinObjs = new List<GameObject> { video.gameObject,
-            Btn(mm.FreeCoinGrpGo.transform, "ShareGame", IxlaVel.Gaming.Engine.Menus.FreeCoin, new Vector3(0, 0, 0), "ShareGame", "Native").gameObject,
-            Btn(mm.FreeCoinGrpGo.transform, "GoBack", IxlaVel.Gaming.Engine.Menus.FreeCoin, new Vector3(0, -3, 0), "GoBack", "").gameObject };
+            Btn(mm.FreeCoinGrpGo.transform, "ShareGame", Menus.FreeCoin, new Vector3(0, 0, 0), "ShareGame", "Native").gameObject,
+            Btn(mm.FreeCoinGrpGo.transform, "GoBack", Menus.FreeCoin, new Vector3(0, -3, 0), "GoBack", "").gameObject };
 
         // Gameplay: the HUD above the board.
         mm.GamePlayGrpGo = Group(root, "Gameplay");
         TextMesh score = Text(mm.GamePlayGrpGo.transform, "Score", new Vector3(-2, 4.6f, 0), "0");
         TextMesh best = Text(mm.GamePlayGrpGo.transform, "Best", new Vector3(2, 4.6f, 0), "0");
         mm.GamePlayObjs = new List<GameObject> { score.gameObject, best.gameObject,
-            Btn(mm.GamePlayGrpGo.transform, "PauseGame", IxlaVel.Gaming.Engine.Menus.Gameplay, new Vector3(-3, 5.8f, 0), "PauseGame", "1").gameObject,
-            Btn(mm.GamePlayGrpGo.transform, "ShowRemovePower", IxlaVel.Gaming.Engine.Menus.Gameplay, new Vector3(-1.5f, -5.5f, 0), "ShowRemovePower", "").gameObject,
-            Btn(mm.GamePlayGrpGo.transform, "ShowSwapPower", IxlaVel.Gaming.Engine.Menus.Gameplay, new Vector3(1.5f, -5.5f, 0), "ShowSwapPower", "").gameObject };
+            Btn(mm.GamePlayGrpGo.transform, "PauseGame", Menus.Gameplay, new Vector3(-3, 5.8f, 0), "PauseGame", "1").gameObject,
+            Btn(mm.GamePlayGrpGo.transform, "ShowRemovePower", Menus.Gameplay, new Vector3(-1.5f, -5.5f, 0), "ShowRemovePower", "").gameObject,
+            Btn(mm.GamePlayGrpGo.transform, "ShowSwapPower", Menus.Gameplay, new Vector3(1.5f, -5.5f, 0), "ShowSwapPower", "").gameObject };
 
         mm.PauseGrpGo = Group(root, "Pause");
         mm.PauseObjs = new List<GameObject> {
-            Btn(mm.PauseGrpGo.transform, "ResumeGame", IxlaVel.Gaming.Engine.Menus.Pause, new Vector3(0, 3, -2), "ResumeGame", "").gameObject,
-            Btn(mm.PauseGrpGo.transform, "RePlayGame", IxlaVel.Gaming.Engine.Menus.Pause, new Vector3(0, 1.5f, -2), "RePlayGame", "0").gameObject,
-            Btn(mm.PauseGrpGo.transform, "ChangeMode", IxlaVel.Gaming.Engine.Menus.Pause, new Vector3(0, 0, -2), "ChangeMode", "").gameObject,
-            Btn(mm.PauseGrpGo.transform, "MainMenu", IxlaVel.Gaming.Engine.Menus.Pause, new Vector3(0, -1.5f, -2), "MainMenu", "1").gameObject };
+            Btn(mm.PauseGrpGo.transform, "ResumeGame", Menus.Pause, new Vector3(0, 3, -2), "ResumeGame", "").gameObject,
+            Btn(mm.PauseGrpGo.transform, "RePlayGame", Menus.Pause, new Vector3(0, 1.5f, -2), "RePlayGame", "0").gameObject,
+            Btn(mm.PauseGrpGo.transform, "ChangeMode", Menus.Pause, new Vector3(0, 0, -2), "ChangeMode", "").gameObject,
+            Btn(mm.PauseGrpGo.transform, "MainMenu", Menus.Pause, new Vector3(0, -1.5f, -2), "MainMenu", "1").gameObject };
 
         mm.GameOverGrpGo = Group(root, "GameOver");
         TextMesh goScore = Text(mm.GameOverGrpGo.transform, "GameOverScore", new Vector3(-2, 6, -2), "0");
         TextMesh goBest = Text(mm.GameOverGrpGo.transform, "GameOverBest", new Vector3(2, 6, -2), "0");
         mm.ScoreTMs = new List<TextMesh> { score, goScore };
         mm.BestScoreTMs = new List<TextMesh> { best, goBest };
-        mm.TapToRestart = Btn(mm.GameOverGrpGo.transform, "RePlayGame", IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(0, 4.5f, -2), "RePlayGame", "0").gameObject;
+        mm.TapToRestart = Btn(mm.GameOverGrpGo.transform, "RePlayGame", Menus.GameOver, new Vector3(0, 4.5f, -2), "RePlayGame", "0").gameObject;
         mm.GameOverObjs = new List<GameObject> { goScore.gameObject, goBest.gameObject, mm.TapToRestart,
-            Btn(mm.GameOverGrpGo.transform, "CallAdsForFreeContinue", IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(0, 3, -2), "CallAdsForFreeContinue", "").gameObject,
-            Btn(mm.GameOverGrpGo.transform, "ChangeMode", IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(-2.5f, 1.5f, -2), "ChangeMode", "").gameObject,
-            Btn(mm.GameOverGrpGo.transform, "MainMenu", IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(2.5f, 1.5f, -2), "MainMenu", "1").gameObject,
-            Btn(mm.GameOverGrpGo.transform, "ShareHighscore", IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(-2.5f, 0, -2), "ShareHighscore", "Native").gameObject,
-            Btn(mm.GameOverGrpGo.transform, "ShowLeaderboard", IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(2.5f, 0, -2), "ShowLeaderboard", "").gameObject };
-        mm.GOPlayerNameKI = Keyboard(mm.GameOverGrpGo.transform, IxlaVel.Gaming.Engine.Menus.GameOver, new Vector3(0, -1.5f, -2));
+            Btn(mm.GameOverGrpGo.transform, "CallAdsForFreeContinue", Menus.GameOver, new Vector3(0, 3, -2), "CallAdsForFreeContinue", "").gameObject,
+            Btn(mm.GameOverGrpGo.transform, "ChangeMode", Menus.GameOver, new Vector3(-2.5f, 1.5f, -2), "ChangeMode", "").gameObject,
+            Btn(mm.GameOverGrpGo.transform, "MainMenu", Menus.GameOver, new Vector3(2.5f, 1.5f, -2), "MainMenu", "1").gameObject,
+            Btn(mm.GameOverGrpGo.transform, "ShareHighscore", Menus.GameOver, new Vector3(-2.5f, 0, -2), "ShareHighscore", "Native").gameObject,
+            Btn(mm.GameOverGrpGo.transform, "ShowLeaderboard", Menus.GameOver, new Vector3(2.5f, 0, -2), "ShowLeaderboard", "").gameObject };
+        mm.GOPlayerNameKI = Keyboard(mm.GameOverGrpGo.transform, Menus.GameOver, new Vector3(0, -1.5f, -2));
         mm.GameOverObjs.Add(mm.GOPlayerNameKI.gameObject);
         return mm;
     }
@@ -278,7 +278,7 @@ public class GameScene
         exSpriteFont text = Obj(node.transform, "Text", new Vector3(0, 0, -0.1f)).AddComponent<exSpriteFont>();
         Set(n, "_cellText", text);
         Button b = node.AddComponent<Button>();
-        b.Layer = IxlaVel.Gaming.Engine.Menus.Gameplay | IxlaVel.Gaming.Engine.Menus.Popup;
+        b.Layer = Menus.Gameplay | Menus.Popup;
         b.RectDrawDealy = 0;
         b.DownEvent = new List<ButtonEvent> { Event("OnTouchDown", "", MethodCallTypes.OnlyOnSelf, null) };
         b.UpEvent = new List<ButtonEvent> { Event("OnTouchUp", "", MethodCallTypes.OnlyOnSelf, null) };
