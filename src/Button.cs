@@ -587,9 +587,9 @@ public class Button : MonoBehaviour
         // exSpriteBorder, SpriteRenderer, then TextMesh or material.
         if (effect.IsEffect)
         {
-            this.chkSpriteFont = base.gameObject.GetComponent<exSpriteFont>();
-            this.chkSpriteBorder = base.gameObject.GetComponent<exSpriteBorder>();
-            this.chkSpriteRender = base.gameObject.GetComponent<SpriteRenderer>();
+            this.chkSpriteFont = gameObject.GetComponent<exSpriteFont>();
+            this.chkSpriteBorder = gameObject.GetComponent<exSpriteBorder>();
+            this.chkSpriteRender = gameObject.GetComponent<SpriteRenderer>();
 
             if (chkSpriteFont)
             {

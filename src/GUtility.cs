@@ -1036,7 +1036,7 @@ public partial class GUtility : Singleton<GUtility> {
     public StoreOrigan StoreVia;
 
     [HideInInspector]
-	public IxlaVel.Gaming.Engine.Menus LastLayer;
+	public Menus LastLayer;
 	
 	public IEnumerator CheckInternetSpeed() {
 

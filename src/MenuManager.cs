@@ -7,8 +7,8 @@ using System;
 
 public class MenuManager : Singleton<MenuManager>
 {
-    public IxlaVel.Gaming.Engine.Menus ActiveMenu;
-    public List<IxlaVel.Gaming.Engine.Menus> LastMenuStack = new List<IxlaVel.Gaming.Engine.Menus>();
+    public Menus ActiveMenu;
+    public List<Menus> LastMenuStack = new List<Menus>();
 
     public Camera GPCam;
     public Camera HUDCam;
